@@ -145,7 +145,7 @@ public class ChestView1Layer : MonoBehaviour
         {
             touch.load.greenCount = touch.load.greenCount + (num);
             touch.load.saveDataInt("greenCount", (touch.load.greenCount));
-            click.gunText.text = "x " + touch.load.greenCount;
+            click.dianText.text = "x " + touch.load.greenCount;
         }
 
         else if (itemId.Equals(105)) // 山竹炸弹
@@ -153,7 +153,7 @@ public class ChestView1Layer : MonoBehaviour
             touch.load.gunCount = touch.load.gunCount + (num);
             touch.load.saveDataInt("gunCount", (touch.load.gunCount));
 
-            click.dianText.text = "x " + touch.load.gunCount;
+            click.gunText.text = "x " + touch.load.gunCount;
         }
         else if (itemId.Equals(106)) // 红色炸弹
         {
@@ -202,14 +202,14 @@ public class ChestView1Layer : MonoBehaviour
         {
             touch.load.greenCount = touch.load.greenCount + (num);
             touch.load.saveDataInt("greenCount", (touch.load.greenCount));
-            click.gunText.text = "x " + touch.load.greenCount;
+            click.dianText.text = "x " + touch.load.greenCount;
         }
 
         else if (itemId.Equals(105)) // 山竹炸弹
         {
             touch.load.gunCount = touch.load.gunCount + (num);
             touch.load.saveDataInt("gunCount", (touch.load.gunCount));
-            click.dianText.text = "x " + touch.load.gunCount;
+            click.gunText.text = "x " + touch.load.gunCount;
         }
         else if (itemId.Equals(106)) // 红色炸弹
         {

@@ -425,7 +425,7 @@ public class ClickBtnResult : MonoBehaviour
 		messages.Add (message);
 		message.GetComponent<ArrLayer> ().TypeV = num;
 	}
-	private void OnButtonClick (ButtonInfo info)
+	public void OnButtonClick (ButtonInfo info)
 	{
 		js002.logEvent ("treasureCchest");
 		load.maxValue -= info.money;
@@ -535,7 +535,7 @@ public class ClickBtnResult : MonoBehaviour
 		} 
 	}
 	//显示升级
-	private void TypeUpgradeCurrency (int type, GameObject Panel, Button buy)
+	public void TypeUpgradeCurrency (int type, GameObject Panel, Button buy)
 	{
 		int tl = TypeUpgradeShow (type);
 		GameArrUpgrade test = touch.loadJsonShow.LoadJsonFromFileArrUpgrade (string.Empty).ArrUpgrade [tl];

@@ -120,7 +120,7 @@ public class PersonMotion : MonoBehaviour {
     System.Action m_taction;
     void OnAnimationEventHandler(string type, EventObject eventObject)
     {
-        unityArmature.RemoveEventListener("loopComplete", new ListenerDelegate<EventObject>(OnAnimationEventHandler));
+        unityArmature.RemoveDBEventListener("loopComplete", new ListenerDelegate<EventObject>(OnAnimationEventHandler));
         if (m_taction != null)
         {
             m_taction();
