@@ -1,5 +1,6 @@
 // The player's typed commands: touches, button presses, waits, pauses, messages and a text view of the screen.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
@@ -84,6 +85,7 @@ public class Commands
         }
         else if (command == "quit" && words.Length == 1)
         {
+            PlayerPrefs.Save();
             output.WriteLine("bye");
             return false;
         }
@@ -99,35 +101,85 @@ public class Commands
         return true;
     }
 
-    // The object at a scene path: a root object's name, then a Transform.Find path below it.
+    // The object at a scene path: names from a root object down, each with [i] when it has same-named siblings (0 first).
     public static GameObject Find(string path)
     {
-        int slash = path.IndexOf('/');
-        string root = slash < 0 ? path : path.Substring(0, slash);
-        foreach (GameObject go in Engine.Objects)
+        Transform current = null;
+        foreach (string part in path.Split('/'))
         {
-            if (go.transform.parent == null && go.name == root)
+            string name = part;
+            int index = 0;
+            int open = part.IndexOf('[');
+            if (open > 0 && part.EndsWith("]"))
             {
-                if (slash < 0)
-                {
-                    return go;
-                }
-                Transform child = go.transform.Find(path.Substring(slash + 1));
-                return child == null ? null : child.gameObject;
+                name = part.Substring(0, open);
+                index = int.Parse(part.Substring(open + 1, part.Length - open - 2));
             }
+            Transform next = null;
+            foreach (Transform child in Children(current))
+            {
+                if (child.name == name && index-- == 0)
+                {
+                    next = child;
+                    break;
+                }
+            }
+            if (next == null)
+            {
+                return null;
+            }
+            current = next;
         }
-        return null;
+        return current.gameObject;
     }
 
-    // The scene path of an object, root first.
+    // The scene path of an object, as Find reads it.
     public static string PathOf(Transform t)
     {
-        string path = t.name;
-        for (Transform p = t.parent; p != null; p = p.parent)
+        string path = null;
+        for (; t != null; t = t.parent)
         {
-            path = p.name + "/" + path;
+            int index = 0;
+            int count = 0;
+            foreach (Transform sibling in Children(t.parent))
+            {
+                if (sibling == t)
+                {
+                    index = count;
+                }
+                if (sibling.name == t.name)
+                {
+                    count++;
+                }
+            }
+            string part = count > 1 ? t.name + "[" + index + "]" : t.name;
+            path = path == null ? part : part + "/" + path;
         }
         return path;
+    }
+
+    // The children of a transform, or the scene's root objects for null.
+    static List<Transform> Children(Transform parent)
+    {
+        List<Transform> children = new List<Transform>();
+        if (parent == null)
+        {
+            foreach (GameObject go in Engine.Objects)
+            {
+                if (go.transform.parent == null)
+                {
+                    children.Add(go.transform);
+                }
+            }
+        }
+        else
+        {
+            for (int i = 0; i < parent.childCount; i++)
+            {
+                children.Add(parent.GetChild(i));
+            }
+        }
+        return children;
     }
 
     string Click(string path)
@@ -146,7 +198,14 @@ public class Commands
         {
             return path + " is not interactable";
         }
-        button.onClick.Invoke();
+        try
+        {
+            button.onClick.Invoke();
+        }
+        catch (Exception e)
+        {
+            Debug.LogException(e);
+        }
         Engine.Step();
         return "clicked " + path;
     }
@@ -160,25 +219,36 @@ public class Commands
             return "no active object " + name;
         }
         int calls = 0;
+        string result = "";
         foreach (Component component in go.GetComponents<Component>())
         {
             MethodInfo info = component.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance);
-            if (info == null)
+            if (info == null || info.GetParameters().Length != (argument == null ? 0 : 1))
             {
                 continue;
             }
-            ParameterInfo[] parameters = info.GetParameters();
-            object[] arguments = parameters.Length == 0 ? new object[0]
-                : new object[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) };
-            info.Invoke(component, arguments);
+            object[] arguments = argument == null ? new object[0]
+                : new object[] { Convert.ChangeType(argument, info.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
+            try
+            {
+                object value = info.Invoke(component, arguments);
+                if (value != null)
+                {
+                    result += " = " + value;
+                }
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
             calls++;
         }
         if (calls == 0)
         {
-            return "no public method " + method + " on " + name;
+            return "no public method " + method + (argument == null ? "()" : "(ARG)") + " on " + name;
         }
         Engine.Step();
-        return "sent " + method + " to " + name;
+        return "sent " + method + " to " + name + result;
     }
 
     void ShowScreen(TextWriter output)
@@ -223,6 +293,11 @@ public class Commands
         else if (sprite != null)
         {
             output.WriteLine("  colour " + Colour(sprite.color));
+        }
+        Scrollbar bar = go.GetComponent<Scrollbar>();
+        if (bar != null)
+        {
+            output.WriteLine(string.Format(CultureInfo.InvariantCulture, "  size {0:0.###}", bar.size));
         }
         Text text = go.GetComponent<Text>();
         if (text != null)
