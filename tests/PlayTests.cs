@@ -1,0 +1,243 @@
+// Jobs 2-6: tap to attack, combo, kill and pay, boss challenge and level-up, save and load; then the rules they rest on.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PlayTests
+{
+    const string Tap = "tap 320 600";
+
+    // A save from an earlier day: tutorial done, signed in today.
+    static void Earlier()
+    {
+        Game.Played();
+        string today = DateTime.Now.ToString("yyyy:MM:dd");
+        PlayerPrefs.SetString("DataTime", today);
+        PlayerPrefs.SetString("Once a day", today);
+    }
+
+    static Game Start(Action save = null)
+    {
+        Game game = new Game(() => { Earlier(); if (save != null) save(); });
+        game.Do("wait 0.2");
+        return game;
+    }
+
+    static List<AnimatAlone> Dancers(Game game)
+    {
+        Transform stage = game.Get<Transform>("Stage/Dancers");
+        List<AnimatAlone> dancers = new List<AnimatAlone>();
+        for (int i = 0; i < stage.childCount; i++)
+        {
+            dancers.Add(stage.GetChild(i).GetComponent<AnimatAlone>());
+        }
+        return dancers;
+    }
+
+    // The flying damage numbers on screen, oldest first.
+    static List<string> Numbers(Game game)
+    {
+        return game.Do("show").Split('\n').Where(l => l.StartsWith("text   Canvas/Text(Clone)"))
+            .Select(l => l.Substring(l.IndexOf('"')).Trim().Trim('"')).ToList();
+    }
+
+    // Taps until every dancer now on stage is gone; returns their names.
+    static List<string> KillAll(Game game)
+    {
+        List<AnimatAlone> dancers = Dancers(game);
+        List<string> names = dancers.Select(d => d.animName).ToList();
+        for (int i = 0; i < 60 && dancers.Any(d => d != null); i++)
+        {
+            game.Do(Tap);
+        }
+        Assert.All(dancers, d => Assert.True(d == null));
+        return names;
+    }
+
+    [Fact]
+    public void TapHitsBothDancersWithAFlyingNumberSoundAndDance()
+    {
+        Game game = Start();
+        List<AnimatAlone> dancers = Dancers(game);
+        Assert.Equal(2, dancers.Count);
+        Assert.All(dancers, d => Assert.Equal(10, d.life));
+
+        game.Do(Tap);
+
+        Assert.Equal(new[] { "1" }, Numbers(game));
+        Assert.True(game.Active("Canvas/touchEffect1(Clone)"));
+        Assert.All(dancers, d => Assert.Equal(9, d.life));
+        AudioSource hit = game.Get<AudioSource>("Canvas");
+        Assert.Equal("hit", hit.clip.name);
+        Assert.True(hit.isPlaying);
+        Assert.Equal("dj2", game.Get<DragonBones.UnityArmatureComponent>("Stage/Player").animation.lastAnimationName);
+        Assert.Equal(1, PlayerPrefs.GetInt("achieveCount1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("achieveCount2"));
+        game.Do("wait 1.3");
+        Assert.Empty(Numbers(game));
+    }
+
+    static float Rate(Game game, string path)
+    {
+        return game.Get<ParticleSystem>(path).emission.rateOverTime.constant;
+    }
+
+    [Fact]
+    public void QuickTapsRaiseTheComboAndLightTheStageUntilCloseFire()
+    {
+        Game game = Start();
+        TouchTest touch = game.Get<TouchTest>("Canvas");
+        List<string> steps = new List<string>();
+        for (int i = 0; i < 26; i++)
+        {
+            game.Do(Tap);
+            string number = Numbers(game).Last();
+            if (steps.Count == 0 || steps.Last() != number)
+            {
+                steps.Add(number);
+            }
+            int level = touch.multipleType == 1f ? 0 : touch.multipleType == 1.5f ? 1 : touch.multipleType == 3f ? 2 : 3;
+            Assert.Equal(level == 1 ? 20f : 0f, Rate(game, "Stage/Flame/level1/yan"));
+            Assert.Equal(level == 2 ? 20f : 0f, Rate(game, "Stage/Flame/level2/huo"));
+            Assert.Equal(level == 3 ? 100f : 0f, Rate(game, "Stage/Flame/level3/huo"));
+            Assert.Equal(level, game.Get<PlatformHorn>("Stage/Platform").downLightState);
+        }
+        Assert.Equal(new[] { "1", "1.5", "3", "4" }, steps);
+        Assert.Equal(1f, game.Get<SpriteRenderer>("Stage/Audience/guanzhong1/ren5").color.a);
+
+        game.Do("send Canvas CloseFire");
+        Assert.Equal(0f, Rate(game, "Stage/Flame/level3/huo"));
+        Assert.Equal(0, game.Get<PlatformHorn>("Stage/Platform").downLightState);
+        game.Do("wait 0.05");
+        Assert.Equal(0f, game.Get<SpriteRenderer>("Stage/Audience/guanzhong1/ren5").color.a);
+        game.Do(Tap);
+        Assert.Equal("1", Numbers(game).Last());
+    }
+
+    static int Kills(IEnumerable<string> names, string name)
+    {
+        return names.Count(n => n == name);
+    }
+
+    [Fact]
+    public void KilledPairsPayFillTheBarAndEveryThirdRoundBringsABoss()
+    {
+        Game game = Start();
+        List<string> killed = new List<string>();
+        for (int round = 0; round < 3; round++)
+        {
+            Assert.Equal(2, Dancers(game).Count);
+            killed.AddRange(KillAll(game));
+        }
+        game.Do("wait 0.5");
+        Assert.Equal("30", game.Text("Canvas/Money"));
+        Assert.Contains("size 0.3", game.Do("show Canvas/LevelBar"));
+        Assert.Equal(30f, PlayerPrefs.GetFloat("maxValue"));
+        Assert.Equal(3f, PlayerPrefs.GetFloat("nowLevelValue"));
+        Assert.Equal(Kills(killed, "men1"), PlayerPrefs.GetInt("achieveCount12"));
+        Assert.Equal(Kills(killed, "women1"), PlayerPrefs.GetInt("achieveCount13"));
+
+        AnimatAlone boss = Assert.Single(Dancers(game));
+        Assert.StartsWith("boss", boss.animName);
+        Assert.Equal(40, boss.life);
+        Assert.Equal(0f, boss.limitTime);
+        KillAll(game);
+        game.Do("wait 0.1");
+        Assert.Equal("40", game.Text("Canvas/Money"));
+        Assert.Equal(boss.animName == "boss1" ? 1 : 0, PlayerPrefs.GetInt("achieveCount11"));
+        Assert.Equal(2, Dancers(game).Count);
+        Assert.Equal("1", game.Text("Canvas/Level"));
+        Assert.False(game.Active("Canvas/Challenge"));
+    }
+
+    static readonly string[] Tracks = { "track1", "track2", "track3" };
+
+    [Fact]
+    public void FullBarBringsTheBossAtOnceAndItsKillLevelsUpThroughTheChest()
+    {
+        Game game = Start(() => PlayerPrefs.SetFloat("nowLevelValue", 9));
+        KillAll(game);
+        game.Do("wait 0.1");
+        Assert.Equal("GO AWAY", game.Text("Canvas/Challenge/Label"));
+        Assert.Equal(1, PlayerPrefs.GetInt("pass1"));
+        AnimatAlone boss = Assert.Single(Dancers(game));
+        Assert.StartsWith("boss", boss.animName);
+        Assert.True(boss.limitTime > 29f);
+
+        KillAll(game);
+        Assert.True(game.Active("Canvas/GameLvUp"));
+        Assert.False(game.Active("Canvas/Challenge"));
+        game.Do("wait 2");
+        Assert.False(game.Active("Canvas/GameLvUp"));
+        Assert.True(game.Active("Canvas/UpChest"));
+        Assert.False(game.Active("Canvas/UpChest/video"));
+        Assert.False(game.Active("Canvas/UpChest/close"));
+        string track = game.Get<AudioSource>("Music").clip.name;
+
+        Assert.Equal("clicked Canvas/UpChest/open", game.Do("click Canvas/UpChest/open").Trim());
+        Assert.False(game.Active("Canvas/UpChest"));
+        Assert.True(game.Active("Canvas/Btn/ChestGame3"));
+        Assert.Equal("1", game.Text("Canvas/Btn/ChestGame3/count"));
+        Assert.Equal("x 1", game.Text("Canvas/Btn/Green/Text"));
+        Assert.Equal(1, PlayerPrefs.GetInt("greenCount"));
+        Assert.Equal("2", game.Text("Canvas/Level"));
+        Assert.Equal(2, PlayerPrefs.GetInt("nowLevel"));
+        Assert.Equal(0f, PlayerPrefs.GetFloat("nowLevelValue"));
+        Assert.Contains("size 0", game.Do("show Canvas/LevelBar"));
+        Assert.Equal(Tracks[(Array.IndexOf(Tracks, track) + 1) % 3], game.Get<AudioSource>("Music").clip.name);
+        game.Do("wait 1.5");
+        game.Do("tap 400 700");
+        Assert.Equal("2", Numbers(game).Last());
+        List<AnimatAlone> pair = Dancers(game);
+        Assert.Equal(2, pair.Count);
+        Assert.All(pair, d => Assert.Equal(40 - 2, d.life));
+    }
+
+    static int UpgradeRows(Game game)
+    {
+        return game.Do("show").Split('\n').Count(l => l.StartsWith("text   Canvas/Btn/Scroll/Viewport/Content/Arr/") && l.Contains("/buy/Text"));
+    }
+
+    [Fact]
+    public void FirstStartSetsDefaultsAndALaterStartReadsEveryFieldBack()
+    {
+        Game first = new Game();
+        first.Do("wait 0.5");
+        Assert.Equal(10, PlayerPrefs.GetInt("fristLogo"));
+        Assert.Equal(1, PlayerPrefs.GetInt("nowLevel"));
+        Assert.Equal(4, PlayerPrefs.GetInt("arrShowCount"));
+        Assert.Equal(0f, PlayerPrefs.GetFloat("maxValue"));
+        Assert.Equal("0", first.Text("Canvas/Money"));
+        Assert.Equal("1", first.Text("Canvas/Level"));
+        Assert.Equal(4, UpgradeRows(first));
+
+        Game later = Start(() =>
+        {
+            PlayerPrefs.SetFloat("maxValue", 1234567);
+            PlayerPrefs.SetInt("nowLevel", 3);
+            PlayerPrefs.SetFloat("nowLevelValue", 12);
+            PlayerPrefs.SetInt("jewelCount", 50);
+            PlayerPrefs.SetInt("gunCount", 2);
+            PlayerPrefs.SetInt("greenCount", 3);
+            PlayerPrefs.SetInt("redCount", 4);
+            PlayerPrefs.SetInt("catDoubleTime", 5);
+            PlayerPrefs.SetInt("arrShowCount", 6);
+        });
+        later.Do("wait 0.3");
+        Assert.Equal("1.23M", later.Text("Canvas/Money"));
+        Assert.Equal("3", later.Text("Canvas/Level"));
+        Assert.Equal("50", later.Text("Canvas/Jewels"));
+        Assert.Equal("x 2", later.Text("Canvas/Btn/Gun/Text"));
+        Assert.Equal("x 3", later.Text("Canvas/Btn/Green/Text"));
+        Assert.Equal("x 4", later.Text("Canvas/Btn/Red/Text"));
+        Assert.Equal("x 5", later.Text("Canvas/Btn/Cat/Text"));
+        Assert.Equal(6, UpgradeRows(later));
+        Assert.Contains("size 0.4", later.Do("show Canvas/LevelBar"));
+        Assert.All(Dancers(later), d => Assert.Equal(90, d.life));
+        later.Do(Tap);
+        Assert.Equal("3", Numbers(later).Last());
+        Assert.Equal(3, PlayerPrefs.GetInt("nowLevel"));
+    }
+}
