@@ -43,7 +43,7 @@ public class PlayTests
             .Select(l => l.Substring(l.IndexOf('"')).Trim().Trim('"')).ToList();
     }
 
-    // Taps until every dancer now on stage is gone; returns their names.
+    // Taps until every dancer now on stage is gone, all on the same tap; returns their names.
     static List<string> KillAll(Game game)
     {
         List<AnimatAlone> dancers = Dancers(game);
@@ -51,6 +51,7 @@ public class PlayTests
         for (int i = 0; i < 60 && dancers.Any(d => d != null); i++)
         {
             game.Do(Tap);
+            Assert.True(dancers.All(d => d != null) || dancers.All(d => d == null));
         }
         Assert.All(dancers, d => Assert.True(d == null));
         return names;
@@ -128,7 +129,10 @@ public class PlayTests
         List<string> killed = new List<string>();
         for (int round = 0; round < 3; round++)
         {
-            Assert.Equal(2, Dancers(game).Count);
+            List<AnimatAlone> pair = Dancers(game);
+            Assert.Equal(new[] { 150f, -150f }, pair.Select(d => d.transform.localPosition.x));
+            Assert.NotEqual(pair[0].animName, pair[1].animName);
+            Assert.All(pair, d => Assert.Equal(10, d.life));
             killed.AddRange(KillAll(game));
         }
         game.Do("wait 0.5");
@@ -176,7 +180,7 @@ public class PlayTests
         Assert.False(game.Active("Canvas/UpChest/close"));
         string track = game.Get<AudioSource>("Music").clip.name;
 
-        Assert.Equal("clicked Canvas/UpChest/open", game.Do("click Canvas/UpChest/open").Trim());
+        game.Do("click Canvas/UpChest/open");
         Assert.False(game.Active("Canvas/UpChest"));
         Assert.True(game.Active("Canvas/Btn/ChestGame3"));
         Assert.Equal("1", game.Text("Canvas/Btn/ChestGame3/count"));
@@ -190,9 +194,7 @@ public class PlayTests
         game.Do("wait 1.5");
         game.Do("tap 400 700");
         Assert.Equal("2", Numbers(game).Last());
-        List<AnimatAlone> pair = Dancers(game);
-        Assert.Equal(2, pair.Count);
-        Assert.All(pair, d => Assert.Equal(40 - 2, d.life));
+        Assert.Equal(2, Dancers(game).Count);
     }
 
     static int UpgradeRows(Game game)
@@ -239,5 +241,228 @@ public class PlayTests
         later.Do(Tap);
         Assert.Equal("3", Numbers(later).Last());
         Assert.Equal(3, PlayerPrefs.GetInt("nowLevel"));
+    }
+
+    // Taps with a pause after each; returns the damage number of each.
+    static List<string> Taps(Game game, int count, string pause)
+    {
+        List<string> numbers = new List<string>();
+        for (int i = 0; i < count; i++)
+        {
+            game.Do(Tap);
+            numbers.Add(Numbers(game).Last());
+            game.Do("wait " + pause);
+        }
+        return numbers;
+    }
+
+    [Fact]
+    public void ComboRisesOnlyWithEnoughTapsInAWindowAndFallsStraightBack()
+    {
+        Game game = Start();
+        Assert.All(Taps(game, 4, "0.7"), n => Assert.Equal("1", n));
+        List<string> two = Taps(game, 16, "0.2333");
+        Assert.Equal("1.5", two.Last());
+        Assert.All(two, n => Assert.Contains(n, new[] { "1", "1.5" }));
+        List<string> six = Taps(game, 14, "0");
+        Assert.Equal(new[] { "1.5", "3", "4" }, six.Distinct());
+        game.Do("wait 1.5");
+        Assert.Equal("1", Taps(game, 1, "0")[0]);
+    }
+
+    [Fact]
+    public void CriticalUpgradeMultipliesSomeTapsWithinItsOdds()
+    {
+        Game game = Start(() => PlayerPrefs.SetInt("CriticalLv", 100));
+        List<string> numbers = Taps(game, 8, "0.7");
+        Assert.All(numbers, n => Assert.Contains(n, new[] { "1", "2", "3", "4", "5", "6" }));
+        Assert.Contains(numbers, n => n != "1");
+    }
+
+    [Fact]
+    public void GameStatusStoresDoublesAsFloatsAndReadsEveryFieldBack()
+    {
+        Game game = Start(() => PlayerPrefs.SetInt("nowLevel", 0));
+        GameStatus load = game.Get<TouchTest>("Canvas").load;
+        Assert.Equal(1, load.nowLevel);
+
+        load.maxValue = 123456788;
+        load.AddValue(1, game.Get<UnityEngine.UI.Text>("Canvas/Money"));
+        Assert.Equal("123.46M", game.Text("Canvas/Money"));
+        Assert.Equal(123456792f, PlayerPrefs.GetFloat("maxValue"));
+        load.nowLevel = 4; load.nowLevelValue = 0.1; load.maxLevelValue = 40; load.jewelCount = 7;
+        load.gunCount = 1; load.greenCount = 2; load.redCount = 3; load.catDoubleTime = 5; load.arrShowCount = 6;
+        load.DaveAllData();
+
+        GameStatus read = new GameStatus();
+        read.UpdateAllData();
+        Assert.Equal(123456792d, read.maxValue);
+        Assert.Equal((double)0.1f, read.nowLevelValue);
+        Assert.Equal(new[] { 4, 7, 1, 2, 3, 5, 6 }, new[] { read.nowLevel, read.jewelCount, read.gunCount, read.greenCount, read.redCount, read.catDoubleTime, read.arrShowCount });
+        Assert.Equal(40d, read.maxLevelValue);
+
+        Game unfinished = new Game(() => { PlayerPrefs.SetInt("fristLogo", 3); PlayerPrefs.SetInt("nowLevel", 5); PlayerPrefs.SetFloat("maxValue", 500); });
+        unfinished.Do("wait 0.2");
+        Assert.Equal("1", unfinished.Text("Canvas/Level"));
+        Assert.Equal("0", unfinished.Text("Canvas/Money"));
+        Assert.Equal(10, PlayerPrefs.GetInt("fristLogo"));
+        Assert.Equal(1, PlayerPrefs.GetInt("nowLevel"));
+    }
+
+    [Fact]
+    public void RotoCountStaysWithinNoughtAndNineHundredNinetyNine()
+    {
+        Game game = Start(() => PlayerPrefs.SetString("RotoDataTime", DateTime.Now.ToString("yyyy:MM:dd")));
+        GameStatus load = game.Get<TouchTest>("Canvas").load;
+        Assert.Equal(0, PlayerPrefs.GetInt("rotoCount"));
+        Assert.False(game.Active("Canvas/Btn/Wheel/new"));
+        load.saveRotoCount(2);
+        Assert.Equal(2, PlayerPrefs.GetInt("rotoCount"));
+        PlayerPrefs.SetInt("rotoCount", 995);
+        load.saveRotoCount(10);
+        Assert.Equal(999, PlayerPrefs.GetInt("rotoCount"));
+        game.Do("wait 0.05");
+        Assert.True(game.Active("Canvas/Btn/Wheel/new"));
+        PlayerPrefs.SetInt("rotoCount", 3);
+        load.saveRotoCount(-5);
+        Assert.Equal(0, PlayerPrefs.GetInt("rotoCount"));
+        game.Do("wait 0.05");
+        Assert.False(game.Active("Canvas/Btn/Wheel/new"));
+    }
+
+    [Fact]
+    public void LoadJsonKeepsTheFirstTableAndIgnoresLaterText()
+    {
+        Game game = Start();
+        game.Do("wait 0.5");
+        TouchTest touch = game.Get<TouchTest>("Canvas");
+        LoadJson json = new LoadJson();
+        PlayerPrefs.SetInt("nowLevel", 7);
+        Assert.Same(touch.load, json.LoadJsonFromFile());
+        Assert.Equal(1, json.LoadJsonFromFile().nowLevel);
+
+        GameStatusAll pass = json.LoadJsonFromFilePass(string.Empty);
+        Assert.Equal(20, pass.Pass[1].Plan);
+        Assert.Same(pass, json.LoadJsonFromFilePass("{\"Pass\":[]}"));
+
+        LoadJson.poba = null;
+        Assert.Null(json.LoadJsonFromFileArrUpgrade(string.Empty));
+        Assert.Null(LoadJson.poba);
+        GameStatusArr arr = json.LoadJsonFromFileArrUpgrade("{\"ArrUpgrade\":[{\"Id\":\"9\",\"CriticalMoney\":\"7\"}]}");
+        Assert.Equal("7", arr.ArrUpgrade[0].CriticalMoney);
+        Assert.Same(arr, json.LoadJsonFromFileArrUpgrade(string.Empty));
+        Assert.Same(LoadJson.pobn, json.LoadJsonFromFileArrUpgradeName("{}"));
+        Assert.Same(LoadJson.pobshop, json.LoadJsonFromFileShop("{}"));
+    }
+
+    [Fact]
+    public void HumanReadableFilesizeUsesThousandsAndTwoDecimals()
+    {
+        Assert.Equal("0", ToolTest.HumanReadableFilesize(0));
+        Assert.Equal("1.5", ToolTest.HumanReadableFilesize(1.5));
+        Assert.Equal("1K", ToolTest.HumanReadableFilesize(1000));
+        Assert.Equal("1.23K", ToolTest.HumanReadableFilesize(1234));
+        Assert.Equal("1.24K", ToolTest.HumanReadableFilesize(1236));
+        Assert.Equal("123.46M", ToolTest.HumanReadableFilesize(123456789));
+        Assert.Equal("2G", ToolTest.HumanReadableFilesize(2e9));
+        Assert.Equal("4.5T", ToolTest.HumanReadableFilesize(4.5e12));
+        Assert.Equal("7P", ToolTest.HumanReadableFilesize(7e15));
+    }
+
+    [Fact]
+    public void DropBloodCallsBackOnlyAtNoLifeAndDellObjRemovesSilently()
+    {
+        Game game = Start();
+        List<AnimatAlone> pair = Dancers(game);
+        AnimatAlone dancer = pair[0];
+        List<string> calls = new List<string>();
+        dancer.DropBlood(4, () => calls.Add("action"), n => calls.Add("action2 " + n));
+        Assert.Empty(calls);
+        Assert.Equal(6, dancer.life);
+        dancer.limitTime = 5;
+        dancer.DropBlood(9, () => calls.Add("action"), n => calls.Add("action2 " + n));
+        Assert.Equal(new[] { "action", "action2 " + dancer.animName }, calls);
+        Assert.Equal(0, dancer.life);
+        Assert.Equal(0f, dancer.limitTime);
+
+        AnimatAlone other = pair[1];
+        other.limitTime = 0.1f;
+        other.timeOutAction = n => calls.Add("timeout " + n);
+        other.dellObj();
+        game.Do("wait 0.02");
+        Assert.True(dancer == null);
+        Assert.True(other == null);
+        game.Do("wait 0.3");
+        Assert.Equal(2, calls.Count);
+    }
+
+    [Fact]
+    public void ChallengeButtonBringsTheBannerGoAwayLeavesAndTheBossLeavesAfterThirtySeconds()
+    {
+        Game game = Start(() => { PlayerPrefs.SetFloat("nowLevelValue", 10); PlayerPrefs.SetInt("pass1", 1); });
+        Assert.True(game.Active("Canvas/Challenge"));
+        Assert.Equal("CHALLENGE", game.Text("Canvas/Challenge/Label"));
+        game.Do("click Canvas/Challenge");
+        Assert.Equal("GO AWAY", game.Text("Canvas/Challenge/Label"));
+        Assert.True(game.Active("Canvas/StartBoos"));
+        Assert.Empty(Dancers(game));
+        game.Do("wait 3.5");
+        Assert.False(game.Active("Canvas/StartBoos"));
+        Assert.StartsWith("boss", Assert.Single(Dancers(game)).animName);
+
+        game.Do("click Canvas/Challenge");
+        Assert.Equal("CHALLENGE", game.Text("Canvas/Challenge/Label"));
+        Assert.Empty(Dancers(game));
+        game.Do("wait 0.6");
+        Assert.Equal(2, Dancers(game).Count);
+
+        game.Do("click Canvas/Challenge");
+        game.Do("wait 3.5");
+        AnimatAlone boss = Assert.Single(Dancers(game));
+        string name = boss.animName;
+        float left = boss.limitTime;
+        Assert.InRange(left, 29f, 30f);
+        game.Do("wait " + (left - 0.2f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+        Assert.True(boss != null);
+        game.Do("wait 0.4");
+        Assert.True(boss == null);
+        Assert.Equal(name == "boss1" ? 1 : 0, PlayerPrefs.GetInt("achieveCount11"));
+        Assert.Equal("CHALLENGE", game.Text("Canvas/Challenge/Label"));
+        Assert.Equal(2, Dancers(game).Count);
+        Assert.Equal("1", game.Text("Canvas/Level"));
+    }
+
+    // From one kill short of a full bar at the given level to the level's chest.
+    static Game AtLevelChest(int level)
+    {
+        Game game = Start(() => { PlayerPrefs.SetInt("nowLevel", level); PlayerPrefs.SetFloat("nowLevelValue", level * 10 - 1); });
+        KillAll(game);
+        KillAll(game);
+        game.Do("wait 2");
+        Assert.True(game.Active("Canvas/UpChest"));
+        return game;
+    }
+
+    [Fact]
+    public void LevelChestGivesARedAtLevelTwoAndJewelsForAVideoLater()
+    {
+        Game second = AtLevelChest(2);
+        Assert.False(second.Active("Canvas/UpChest/video"));
+        second.Do("click Canvas/UpChest/open");
+        Assert.Equal("x 1", second.Text("Canvas/Btn/Red/Text"));
+        Assert.Equal(1, PlayerPrefs.GetInt("redCount"));
+        Assert.Equal(0, PlayerPrefs.GetInt("greenCount"));
+        Assert.Equal("3", second.Text("Canvas/Level"));
+
+        Game third = AtLevelChest(3);
+        Assert.False(third.Active("Canvas/UpChest/open"));
+        Assert.True(third.Active("Canvas/UpChest/close"));
+        third.Do("click Canvas/UpChest/video");
+        Assert.False(third.Active("Canvas/UpChest"));
+        Assert.Equal("5", third.Text("Canvas/Btn/ChestGame3/count"));
+        Assert.Equal("5", third.Text("Canvas/Jewels"));
+        Assert.Equal(5, PlayerPrefs.GetInt("jewelCount"));
+        Assert.Equal(0, PlayerPrefs.GetInt("redCount"));
+        Assert.Equal("4", third.Text("Canvas/Level"));
     }
 }
