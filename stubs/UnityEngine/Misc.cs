@@ -140,20 +140,6 @@ namespace UnityEngine
             return Prefs.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            if (Prefs.Remove(key))
-            {
-                Write();
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            Prefs.Clear();
-            Write();
-        }
-
         public static void Save()
         {
         }
@@ -170,11 +156,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message)
-        {
-            Console.Error.WriteLine(message);
-        }
-
-        public static void LogWarning(object message)
         {
             Console.Error.WriteLine(message);
         }
@@ -346,11 +327,6 @@ namespace UnityEngine
         {
             playing = true;
             startTime = Engine.now;
-        }
-
-        public void Stop()
-        {
-            playing = false;
         }
     }
 

@@ -80,11 +80,6 @@ namespace UnityEngine
             return (T)Instantiate((Object)original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent);
-        }
-
         public static void Destroy(Object obj)
         {
             Destroy(obj, 0f);
@@ -410,12 +405,6 @@ namespace UnityEngine
         {
             get { return Normalize(WorldEuler()); }
             set { m_LocalEuler = value - ParentEuler(); }
-        }
-
-        public Quaternion localRotation
-        {
-            get { return Quaternion.Euler(localEulerAngles); }
-            set { m_LocalEuler = value.eulerAngles; }
         }
 
         public Quaternion rotation
