@@ -45,7 +45,6 @@ public static class Scenes
         touch.audio1 = Clip("music", 3);
         touch.audio2 = Clip("hit", 1);
         touch.audio3 = Clip("dell", 1);
-        touch.mainCamera = Obj(null, "Main Camera").AddComponent<Camera>();
         GameObject music = Obj(null, "Music");
         music.AddComponent<AudioSource>();
         touch.musicController = music.AddComponent<musiccon>();
@@ -376,7 +375,6 @@ public static class Scenes
         Img(guide.newGuideObj[3], "point").gameObject.AddComponent<PointLayer>().obj = Sprites("point", 2);
         Img(guide.newGuideObj[3], "ring").gameObject.AddComponent<apertureMoving>();
         Img(guide.newGuideObj[6], "arrow").gameObject.AddComponent<apertureMoving1>();
-        touch.newGuide = guide.gameObject;
         touch.newGuideObj = guide;
     }
 
@@ -503,25 +501,17 @@ public static class Scenes
         layer.roto = Img(guild[2], "roto", false);
         layer.selfXiaoshi3 = Img(guild[3], "selfXiaoshi");
         layer.point3 = Img(guild[3], "point", false);
-        layer.selfXiaoshi4 = Img(guild[4], "selfXiaoshi");
-        layer.selfXiaoshi5 = Img(guild[5], "selfXiaoshi");
-        layer.point5 = Img(guild[5], "point");
         layer.roto5 = Img(guild[5], "roto");
-        layer.selfXiaoshi6 = Img(guild[6], "selfXiaoshi");
         layer.point8 = Img(guild[8], "point");
-        layer.roto8 = Img(guild[8], "roto");
         layer.point11 = Img(guild[11], "point");
         layer.roto11 = Img(guild[11], "roto");
         layer.point13 = Img(guild[13], "point");
-        layer.roto13 = Img(guild[13], "roto");
         layer.point14 = Img(guild[14], "point");
         layer.roto14 = Img(guild[14], "roto");
         layer.image15 = Img(guild[15], "image").gameObject;
         layer.point16 = Img(guild[16], "point");
-        layer.roto16 = Img(guild[16], "roto");
         layer.image16 = Img(guild[16], "image").gameObject;
         layer.point17 = Img(guild[17], "point");
-        layer.roto17 = Img(guild[17], "roto");
         // The buttons sit on the overlay itself, so each step can be pressed whichever panel shows.
         layer.touch1 = Btn(root, "touch1");
         layer.onclick = Btn(root, "onclick");

@@ -49,17 +49,12 @@ namespace UnityEngine
         static int pendingLevel = -1;
         static AsyncOperation pendingAsync;
 
-        internal static bool pointerDown, pointerPressed, pointerReleased;
+        internal static bool pointerDown, pointerReleased;
         internal static Vector3 pointerPosition;
 
         public static void RegisterScene(int index, string name, Action build)
         {
             scenes[index] = new Scene { name = name, build = build };
-        }
-
-        public static void LoadScene(string name)
-        {
-            LoadScene(SceneIndex(name));
         }
 
         public static void LoadScene(int index)
@@ -183,14 +178,6 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines();
 
-            foreach (Behaviour b in snapshot)
-            {
-                if (b.lateUpdate != null && b.enabledState && b.started && !b.destroyed)
-                {
-                    Call(b.lateUpdate);
-                }
-            }
-
             RunDestroys();
             if (compact)
             {
@@ -210,22 +197,14 @@ namespace UnityEngine
             {
                 LoadScene(pendingLevel);
             }
-            pointerPressed = false;
             pointerReleased = false;
         }
 
         public static void SetPointer(bool down, Vector3 position)
         {
-            if (down != pointerDown)
+            if (!down && pointerDown)
             {
-                if (down)
-                {
-                    pointerPressed = true;
-                }
-                else
-                {
-                    pointerReleased = true;
-                }
+                pointerReleased = true;
             }
             pointerDown = down;
             pointerPosition = position;
@@ -289,7 +268,7 @@ namespace UnityEngine
             compact = false;
             pendingLevel = -1;
             pendingAsync = null;
-            pointerDown = pointerPressed = pointerReleased = false;
+            pointerDown = pointerReleased = false;
             pointerPosition = Vector3.zero;
             QuitRequested = false;
             Application.runInBackground = false;
@@ -305,7 +284,6 @@ namespace UnityEngine
                 b.messages = Messages.Of(b.GetType());
                 b.update = b.messages.Bind(b.messages.Update, b);
                 b.fixedUpdate = b.messages.Bind(b.messages.FixedUpdate, b);
-                b.lateUpdate = b.messages.Bind(b.messages.LateUpdate, b);
                 behaviours.Add(b);
             }
             else if (c is Rigidbody body)
@@ -314,7 +292,7 @@ namespace UnityEngine
             }
         }
 
-        // Brings go and its children in line with their activity: Awake and OnEnable, or OnDisable.
+        // Brings go and its children in line with their activity: Awake and OnEnable, or disabled.
         internal static void Refresh(GameObject go)
         {
             if (!go.Live)
@@ -358,7 +336,6 @@ namespace UnityEngine
             else if (!on && b.enabledState)
             {
                 b.enabledState = false;
-                Send(b, b.messages.OnDisable);
             }
             if (!b.m_GameObject.activeInHierarchy)
             {
@@ -394,10 +371,6 @@ namespace UnityEngine
                     }
                     else if (d.target is Component c && !c.destroyed)
                     {
-                        if (c is Behaviour b)
-                        {
-                            SendDestroyMessages(b);
-                        }
                         c.destroyed = true;
                         c.m_GameObject.components.Remove(c);
                         compact = true;
@@ -426,37 +399,8 @@ namespace UnityEngine
             {
                 roots.Remove(go);
             }
-            SendDestroyMessages(go);
             MarkDestroyed(go);
             compact = true;
-        }
-
-        static void SendDestroyMessages(GameObject go)
-        {
-            foreach (Component c in go.components.ToArray())
-            {
-                if (c is Behaviour b)
-                {
-                    SendDestroyMessages(b);
-                }
-            }
-            foreach (Transform child in go.m_Transform.children.ToArray())
-            {
-                SendDestroyMessages(child.m_GameObject);
-            }
-        }
-
-        static void SendDestroyMessages(Behaviour b)
-        {
-            if (b.enabledState)
-            {
-                b.enabledState = false;
-                Send(b, b.messages.OnDisable);
-            }
-            if (b.awoken)
-            {
-                Send(b, b.messages.OnDestroy);
-            }
         }
 
         static void MarkDestroyed(GameObject go)
@@ -647,7 +591,7 @@ namespace UnityEngine
         static readonly Dictionary<Type, Messages> byType = new Dictionary<Type, Messages>();
         static readonly Dictionary<(Type, string), MethodInfo> byName = new Dictionary<(Type, string), MethodInfo>();
 
-        public MethodInfo Awake, OnEnable, OnDisable, Start, Update, FixedUpdate, LateUpdate, OnDestroy, OnApplicationPause;
+        public MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, OnApplicationPause;
 
         public static Messages Of(Type type)
         {
@@ -657,12 +601,9 @@ namespace UnityEngine
                 {
                     Awake = Find(type, "Awake", Type.EmptyTypes),
                     OnEnable = Find(type, "OnEnable", Type.EmptyTypes),
-                    OnDisable = Find(type, "OnDisable", Type.EmptyTypes),
                     Start = Find(type, "Start", Type.EmptyTypes),
                     Update = Find(type, "Update", Type.EmptyTypes),
                     FixedUpdate = Find(type, "FixedUpdate", Type.EmptyTypes),
-                    LateUpdate = Find(type, "LateUpdate", Type.EmptyTypes),
-                    OnDestroy = Find(type, "OnDestroy", Type.EmptyTypes),
                     OnApplicationPause = Find(type, "OnApplicationPause", new[] { typeof(bool) }),
                 };
                 byType[type] = m;
@@ -764,11 +705,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button)
         {
             return button == 0 && Engine.pointerDown;
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return button == 0 && Engine.pointerPressed;
         }
 
         public static bool GetMouseButtonUp(int button)

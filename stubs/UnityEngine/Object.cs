@@ -498,10 +498,10 @@ namespace UnityEngine
     {
         internal bool m_Enabled = true;
         internal bool awoken;
-        internal bool enabledState; // OnEnable has run and OnDisable has not since
+        internal bool enabledState; // OnEnable has run and the behaviour has not been disabled since
         internal bool started;
         internal Messages messages;
-        internal Action update, fixedUpdate, lateUpdate;
+        internal Action update, fixedUpdate;
 
         public bool enabled
         {
