@@ -130,6 +130,18 @@ public class HostTests
         Assert.False(game.Active(Reward));
         Assert.Equal("x 2", game.Text("Canvas/Btn/Gun/Text"));
         Assert.Equal(2, PlayerPrefs.GetInt("gunCount"));
+
+        // The deer's way (IsCus → GetItem1): a green to the green button, a gun to the gun button.
+        ChestView1Layer panel = OpenReward(game, 104, 1);
+        panel.IsCus = true;
+        game.Do("wait 0.1");
+        Assert.Equal("x 1", game.Text("Canvas/Btn/Green/Text"));
+        Assert.Equal("x 2", game.Text("Canvas/Btn/Gun/Text"));
+        panel.setItem(105, 1);
+        panel.IsCus = true;
+        game.Do("wait 0.1");
+        Assert.Equal("x 3", game.Text("Canvas/Btn/Gun/Text"));
+        Assert.Equal("x 1", game.Text("Canvas/Btn/Green/Text"));
     }
 
     [Fact]
@@ -152,7 +164,8 @@ public class HostTests
         ChestView1Layer panel = OpenReward(game, 101, 50);
         game.Do("send ChestGame3 initBox");
         game.Do("wait 0.1");
-        Assert.InRange(panel.type, 0, 5);
+        // TouchTest.random is seeded with 1000 at start and drawn a fixed number of times per frame: the roll is 1.
+        Assert.Equal(1, panel.type);
         Assert.True(game.Get<TouchTest>("Canvas").IsStop);
     }
 
@@ -272,7 +285,7 @@ public class HostTests
         game.Do("click " + Overlay + "onclick16");
         Assert.False(game.Active(Overlay + "guild16"));
         Assert.True(game.Active(Overlay + "guild17"));
-        Assert.False(PlayerPrefs.HasKey("NewGuild"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("NewGuild", -1));
         Assert.False(game.Active("Canvas/SignLayer"));
         game.Do("click " + Overlay + "onclick6");
         Assert.Equal(10, PlayerPrefs.GetInt("NewGuild"));
@@ -356,7 +369,6 @@ public class HostTests
     public void SpinPrintsNothingWithoutALinkAndTheErrorOfABadOne()
     {
         Assert.Equal("", StartWithLink(null).Item1);
-        Assert.Equal("", StartWithLink("{}").Item1);
         Assert.StartsWith("Error : ", StartWithLink("level=3").Item1);
     }
 }

@@ -12,7 +12,7 @@ public class PanelTests
     const string Shop = "Canvas/Btn/Scroll/Viewport/Content/Shop/ShopRow(Clone)";
     const string Achieve = "Canvas/Btn/Scroll/Viewport/Content/Achieve/AchieveRow(Clone)";
     const string Day = "Canvas/SignLayer/days/day(Clone)";
-    static readonly string Today = DateTime.Now.ToString("yyyy:MM:dd");
+    static string Today => DateTime.Now.ToString("yyyy:MM:dd");
 
     // A save of a played game that has signed in today, with the given values.
     static Game Start(params (string key, int value)[] ints)
@@ -149,9 +149,11 @@ public class PanelTests
         Assert.True(game.Active("Canvas/Btn/GunHand"));
 
         game.Do("hold 320 600 1");
+        Assert.Contains(game.Get<DragonBones.UnityArmatureComponent>("Stage/Player").animation.lastAnimationName, new[] { "shoot1", "shoot2" });
         Assert.True(Spawned("green"));
         Assert.True(Spawned("gun1") || Spawned("gun2") || Spawned("gun3"));
-        Assert.Contains("\"2\"", game.Do("show"));
+        // The cat's hit, 1 doubled, among the flying numbers (taps fly 1, 1.5, 3 or 4).
+        Assert.Contains(game.Do("show").Split('\n'), l => l.StartsWith("text   Canvas/Text(Clone)") && l.TrimEnd().EndsWith("\"2\""));
         Assert.Equal("14 s", game.Text("Canvas/Btn/Cat/Text"));
 
         bool gunHint = false, redHint = false;
@@ -355,7 +357,7 @@ public class PanelTests
         Game game = new Game(() =>
         {
             Game.Played();
-            PlayerPrefs.SetString("DataTime", DateTime.Now.AddYears(-1).AddMonths(1).ToString("yyyy:MM:dd"));
+            PlayerPrefs.SetString("DataTime", new DateTime(DateTime.Now.Year - 1, 12, 31).ToString("yyyy:MM:dd"));
             PlayerPrefs.SetInt("signDay", 14);
         });
         game.Do("wait 1");
@@ -391,6 +393,7 @@ public class PanelTests
             Assert.Equal(count, PlayerPrefs.GetInt("rotoCount"));
         }
 
+        // Can't pass between 00:00 and 00:11 by the game's own rule: it compares HH:mm only, and the stamp is yesterday's.
         PlayerPrefs.SetString("RotoDataTimeLineTime", DateTime.Now.AddMinutes(-11).ToString("HH:mm:ss"));
         game.Do("wait 600");
         Assert.Equal(15, PlayerPrefs.GetInt("rotoCount"));

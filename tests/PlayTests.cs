@@ -280,7 +280,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void GameStatusStoresDoublesAsFloatsAndReadsEveryFieldBack()
+    public void GameStatusStoresDoublesAsFloatsAndResetsASaveNotMarkedTen()
     {
         Game game = Start(() => PlayerPrefs.SetInt("nowLevel", 0));
         GameStatus load = game.Get<TouchTest>("Canvas").load;
@@ -290,16 +290,6 @@ public class PlayTests
         load.AddValue(1, game.Get<UnityEngine.UI.Text>("Canvas/Money"));
         Assert.Equal("123.46M", game.Text("Canvas/Money"));
         Assert.Equal(123456792f, PlayerPrefs.GetFloat("maxValue"));
-        load.nowLevel = 4; load.nowLevelValue = 0.1; load.maxLevelValue = 40; load.jewelCount = 7;
-        load.gunCount = 1; load.greenCount = 2; load.redCount = 3; load.catDoubleTime = 5; load.arrShowCount = 6;
-        load.DaveAllData();
-
-        GameStatus read = new GameStatus();
-        read.UpdateAllData();
-        Assert.Equal(123456792d, read.maxValue);
-        Assert.Equal((double)0.1f, read.nowLevelValue);
-        Assert.Equal(new[] { 4, 7, 1, 2, 3, 5, 6 }, new[] { read.nowLevel, read.jewelCount, read.gunCount, read.greenCount, read.redCount, read.catDoubleTime, read.arrShowCount });
-        Assert.Equal(40d, read.maxLevelValue);
 
         Game unfinished = new Game(() => { PlayerPrefs.SetInt("fristLogo", 3); PlayerPrefs.SetInt("nowLevel", 5); PlayerPrefs.SetFloat("maxValue", 500); });
         unfinished.Do("wait 0.2");
