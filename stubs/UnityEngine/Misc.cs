@@ -135,11 +135,6 @@ namespace UnityEngine
             Set(key, 's', value);
         }
 
-        public static bool HasKey(string key)
-        {
-            return Prefs.ContainsKey(key);
-        }
-
         public static void Save()
         {
         }
