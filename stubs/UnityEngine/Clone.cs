@@ -15,8 +15,8 @@ namespace UnityEngine
             return o is GameObject go ? go.m_Transform : ((Component)o).transform;
         }
 
-        // Copies original's GameObject into the scene, as a root or under parent, and returns the copy of original.
-        internal static Object Clone(Object original, Transform parent)
+        // Copies original's GameObject into the scene as a root and returns the copy of original.
+        internal static Object Clone(Object original)
         {
             GameObject source = original is GameObject g ? g : original is Component c ? c.m_GameObject : null;
             if (source is null || source.destroyed)
@@ -34,17 +34,9 @@ namespace UnityEngine
                 }
             }
             Transform t = copy.m_Transform;
-            if (parent is null)
-            {
-                Engine.roots.Add(copy);
-                t.position = source.m_Transform.position;
-                t.eulerAngles = source.m_Transform.eulerAngles;
-            }
-            else
-            {
-                t.m_Parent = parent;
-                parent.children.Add(t);
-            }
+            Engine.roots.Add(copy);
+            t.position = source.m_Transform.position;
+            t.eulerAngles = source.m_Transform.eulerAngles;
             Engine.Refresh(copy);
             return map[original];
         }

@@ -58,12 +58,12 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return Cloner.Clone(original, null);
+            return Cloner.Clone(original);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object copy = Cloner.Clone(original, null);
+            Object copy = Cloner.Clone(original);
             Transform t = Cloner.TransformOf(copy);
             t.position = position;
             t.rotation = rotation;
