@@ -158,7 +158,10 @@ public class AchieveLayer : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (isShow) {
+		if (GetSave (2) == 10) {//最后一阶已领取，保持关闭
+			_buy.interactable = false;
+			isshowbtn = false;
+		} else if (isShow) {
 			nowCount = touch.load.getAchieveCount (Type);
 			if (nowCount >= maxCount) {
 				_buy.interactable = true;

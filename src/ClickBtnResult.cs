@@ -69,7 +69,7 @@ public class ClickBtnResult : MonoBehaviour
 	void Start ()
 	{
 		back = GameObject.Find ("Canvas").GetComponent<AudioSource> ();
-		back.volume = 0.5f;
+		back.volume = PlayerPrefs.GetInt ("yinxiao", 5) == 5 ? 0.5f : 0;
 		gunBtn.onClick.AddListener (delegate() {
 			if (prosp1.initTime <= 0) {
 				useGun ();
@@ -240,6 +240,7 @@ public class ClickBtnResult : MonoBehaviour
 		porsp4.runType = 4;
 		porsp4.IsShow = true;
 		touch.doubleNum = 2;
+		load.setAchieveCount(8,1);
 		showTime (4);
 		touch.IsCatShow = true;
 		btnRoto[3].gameObject.SetActive (true);
@@ -429,13 +430,13 @@ public class ClickBtnResult : MonoBehaviour
 	{
 		js002.logEvent ("treasureCchest");
 		load.maxValue -= info.money;
+		load.setAchieveCount(0,(int)info.money);
 		load.saveData ("maxValue",(float)load.maxValue);
 		load.loadData ("maxValue", touch.maxLabel);
 		GameObject content = info.obj.transform.parent.gameObject;
 		TypeUpgradeUpdate (info.id, TypeUpgradeShow (info.id) + 1);
 		Button buy = info.obj.GetComponent<Button> ();
 		TypeUpgradeCurrency (info.id, content, buy);
-		load.setAchieveCount(0,(int)info.money);
 		load.setAchieveCount(4,1);
 		AttCalculate();
 	}

@@ -1549,8 +1549,8 @@ public class TouchTest : MonoBehaviour {
         isUpState = false;
         animType = 1;
         runGuilv = 0;
-        CallAnim(0);
         LvUpgrade();
+        CallAnim(0);
 
         GoonRun();
         js002.logEvent("UPLV:"+ load.nowLevel);
@@ -1682,7 +1682,7 @@ public class TouchTest : MonoBehaviour {
     #endregion
     #region 开启只显示一次的弹出框
     private void GuildShow() {
-
+        transform.Find("GuideLayer").gameObject.SetActive(PlayerPrefs.GetInt("NewGuild") != 10);
     }
 
 

@@ -49,6 +49,9 @@ public class burst : MonoBehaviour
 						isState = false;
 					}
 				}
+				if(colorValue <= 0){
+					gameObject.SetActive (false);
+				}
 			}
 		}
 	}

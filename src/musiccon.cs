@@ -53,6 +53,7 @@ public class musiccon : MonoBehaviour
         {
             back.clip = music1;
         }
+        StopAllCoroutines();
         PlayClipData(new AudioCallBack(repeatPlay));
 
     }

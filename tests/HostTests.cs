@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -187,8 +188,7 @@ public class HostTests
         game = new Game(() => { Game.Played(); PlayerPrefs.SetInt("yinxiao", 1); PlayerPrefs.SetInt("yinyue", 1); });
         game.Do("wait 1");
         Assert.Equal(0f, game.Get<AudioSource>("Music").volume);
-        // The first channel is also ClickBtnResult's, which sets its own volume at start.
-        Assert.All(game.Get<TouchTest>("Canvas").GetComponents<AudioSource>().Skip(1), s => Assert.Equal(0f, s.volume));
+        Assert.All(game.Get<TouchTest>("Canvas").GetComponents<AudioSource>(), s => Assert.Equal(0f, s.volume));
         game.Do("click Canvas/Btn/Settings");
         Assert.Equal("setting1", Sprite(game, "Canvas/GameSet/sound"));
         game.Do("click Canvas/GameSet/music");
@@ -207,10 +207,18 @@ public class HostTests
         Assert.InRange(first, 0, 2);
         Assert.True(music.isPlaying);
         Assert.Equal(0.5f, music.volume);
-        game.Do("wait 7");
-        Assert.Equal(tracks[first], music.clip.name);
+        // A level-up's next while the first track still plays: the new one runs to its end, then again.
+        game.Do("wait 3");
+        game.Do("send Music next");
+        Func<object> started = () => typeof(AudioSource).GetField("startTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(music);
+        object start = started();
+        game.Do("wait " + (music.clip.length - 0.2f));
+        Assert.Equal(start, started());
+        game.Do("wait 0.4");
+        Assert.NotEqual(start, started());
+        Assert.Equal(tracks[(first + 1) % 3], music.clip.name);
         Assert.True(music.isPlaying);
-        for (int i = 1; i <= 3; i++)
+        for (int i = 2; i <= 4; i++)
         {
             game.Do("send Music next");
             Assert.Equal(tracks[(first + i) % 3], music.clip.name);
@@ -291,6 +299,10 @@ public class HostTests
         Assert.Equal(10, PlayerPrefs.GetInt("NewGuild"));
         Assert.False(game.Active("Canvas/GuideLayer"));
         Assert.True(game.Active("Canvas/SignLayer"));
+
+        game = new Game(Game.Played);
+        game.Do("wait 0.5");
+        Assert.False(game.Active("Canvas/GuideLayer"));
     }
 
     [Fact]

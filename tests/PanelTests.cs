@@ -60,6 +60,7 @@ public class PanelTests
         Assert.Equal("950", game.Text("Canvas/Money"));
         Assert.Equal(950f, PlayerPrefs.GetFloat("maxValue"));
         Assert.Equal(1, PlayerPrefs.GetInt("NumberofBuillsLv"));
+        Assert.Equal(50, PlayerPrefs.GetInt("achieveCount0"));
         Assert.Equal("Lv1", game.Text(Arr + "[0]/Image/Image/Text"));
         Assert.Equal("200", game.Text(Arr + "[0]/buy/Text"));
         Assert.Equal("Attack +1", game.Text(Arr + "[0]/center/propsArr"));
@@ -121,8 +122,17 @@ public class PanelTests
         Assert.Contains("clicked", game.Do("click " + Achieve + "[5]/claim"));
         Assert.Equal("85", game.Text("Canvas/Jewels"));
         Assert.Equal(10, PlayerPrefs.GetInt("achieveFinal5"));
+        game.Do("wait 1");
         Assert.Contains("not interactable", game.Do("click " + Achieve + "[5]/claim"));
         Assert.Equal("85", game.Text("Canvas/Jewels"));
+        Assert.False(game.Active("Canvas/Btn/AchieveTab/new"));
+
+        // The closed row stays closed at the next start.
+        game = Start(("achieveLv5", 4), ("achieveCount5", 50), ("achieveFinal5", 10));
+        game.Do("wait 1");
+        Assert.False(game.Active("Canvas/Btn/AchieveTab/new"));
+        game.Do("click Canvas/Btn/AchieveTab");
+        Assert.Contains("not interactable", game.Do("click " + Achieve + "[5]/claim"));
     }
 
     [Fact]
@@ -146,6 +156,7 @@ public class PanelTests
         }
         Assert.Equal(1, PlayerPrefs.GetInt("gunCount"));
         Assert.Equal(0, PlayerPrefs.GetInt("greenCount") + PlayerPrefs.GetInt("redCount") + PlayerPrefs.GetInt("catDoubleTime"));
+        Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { 6, 5, 7, 8 }.Select(row => PlayerPrefs.GetInt("achieveCount" + row)));
         Assert.True(game.Active("Canvas/Btn/GunHand"));
 
         game.Do("hold 320 600 1");

@@ -134,6 +134,8 @@ public class PlayTests
             Assert.NotEqual(pair[0].animName, pair[1].animName);
             Assert.All(pair, d => Assert.Equal(10, d.life));
             killed.AddRange(KillAll(game));
+            // Each kill plays the burst from its start.
+            Assert.True(game.Get<Transform>("Stage/BurstLeft/burst1").localScale.x < 2f);
         }
         game.Do("wait 0.5");
         Assert.Equal("30", game.Text("Canvas/Money"));
@@ -192,6 +194,7 @@ public class PlayTests
         Assert.Contains("size 0", game.Do("show Canvas/LevelBar"));
         Assert.Equal(Tracks[(Array.IndexOf(Tracks, track) + 1) % 3], game.Get<AudioSource>("Music").clip.name);
         game.Do("wait 1.5");
+        Assert.All(Dancers(game), d => Assert.Equal(40, d.life));
         game.Do("tap 400 700");
         Assert.Equal("2", Numbers(game).Last());
         Assert.Equal(2, Dancers(game).Count);

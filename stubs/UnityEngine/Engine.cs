@@ -514,6 +514,17 @@ namespace UnityEngine
             return co;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            foreach (Coroutine co in coroutines)
+            {
+                if (co.owner == owner)
+                {
+                    co.done = true;
+                }
+            }
+        }
+
         static void RunCoroutines()
         {
             int count = coroutines.Count;
