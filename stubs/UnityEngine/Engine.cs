@@ -339,13 +339,7 @@ namespace UnityEngine
             }
             if (!b.m_GameObject.activeInHierarchy)
             {
-                foreach (Coroutine co in coroutines)
-                {
-                    if (co.owner == b)
-                    {
-                        co.done = true;
-                    }
-                }
+                StopCoroutines(b);
             }
         }
 
@@ -514,7 +508,7 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
+        internal static void StopCoroutines(Behaviour owner)
         {
             foreach (Coroutine co in coroutines)
             {
