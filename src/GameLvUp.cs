@@ -66,7 +66,8 @@ public class GameLvUp : MonoBehaviour {
             pos = lableObj.transform.localPosition;
             if (pos.x >= 700)
             {
-                leftMove = false;
+                // With the label off to the right, leftMove set matches no branch until OnEnable.
+                leftMove = true;
                 rightMove = false;
                 lableObj.transform.GetComponent<Image>().color =new Color(1f, 1f, 1f, 0f);
                 // setActionObj must have been called before this point.

@@ -77,9 +77,13 @@ public class MoneyMode1 : MonoBehaviour
     void OnEnable()
     {
         // On first activation arrObj is still null because OnEnable runs before Start; on later
-        // activations the lists are emptied, dropping references to notes spawned earlier.
+        // activations the notes spawned earlier are destroyed and the lists emptied.
         if (arrObj != null)
         {
+            foreach (GameObject note in arrObj)
+            {
+                Destroy(note);
+            }
             arrObj.Clear();
             arrType.Clear();
             arrAngles.Clear();
@@ -300,6 +304,7 @@ public class MoneyMode1 : MonoBehaviour
                     arrForce.RemoveAt(i);
                     arrBei.RemoveAt(i);
                     arrScale.RemoveAt(i);
+                    i--;
 
                 }
             }

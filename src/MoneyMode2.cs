@@ -42,9 +42,13 @@ public class MoneyMode2 : MonoBehaviour
     void OnEnable()
     {
         // On first activation arrObj is still null because OnEnable runs before Start; on later
-        // activations the lists are emptied, dropping references to notes spawned earlier.
+        // activations the notes spawned earlier are destroyed and the lists emptied.
         if (arrObj != null)
         {
+            foreach (GameObject note in arrObj)
+            {
+                Destroy(note);
+            }
             arrObj.Clear();
             arrType.Clear();
             arrAngles.Clear();
@@ -304,6 +308,7 @@ public class MoneyMode2 : MonoBehaviour
                     arrForce.RemoveAt(i);
                     arrScale.RemoveAt(i);
                     arrBei.RemoveAt(i);
+                    i--;
                 }
             }
 

@@ -37,11 +37,22 @@ public class MoneyMode3 : MonoBehaviour
 
 
     /// <summary>
-    /// Runs before Start on first activation and again on every re-enable, replacing all three
-    /// lists with empty ones.
+    /// Runs before Start on first activation and again on every re-enable, destroying the notes
+    /// still listed and replacing all three lists with empty ones.
     /// </summary>
     void OnEnable()
     {
+        if (arrMoney != null)
+        {
+            foreach (GameObject note in arrMoney)
+            {
+                Destroy(note);
+            }
+            foreach (GameObject note in arrUpMoney)
+            {
+                Destroy(note);
+            }
+        }
         r = new System.Random((int)DateTime.Now.Ticks);
         arrMoney = new System.Collections.ArrayList();
         arrUpMoney = new System.Collections.ArrayList();

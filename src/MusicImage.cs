@@ -105,6 +105,7 @@ public class MusicImage : MonoBehaviour
             if((isCreate&&speed>100&&c.a<=0)||(!isCreate&&c.a<=0))
             {
                 removeObj(i);
+                i--;
             }
         }
     }

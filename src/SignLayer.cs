@@ -45,7 +45,7 @@ public class SignLayer : MonoBehaviour {
     {
         touch = GameObject.Find("Canvas").GetComponent<TouchTest>();
         click = touch.gameObject.transform.Find("Btn").GetComponent<ClickBtnResult>();
-        data = DateTime.Now.ToString("yyyy:MM:dd");
+        data = DateTime.Now.ToString("yyyy:MM:dd", System.Globalization.CultureInfo.InvariantCulture);
         string gData = PlayerPrefs.GetString("DataTime");
         Claim.onClick.AddListener(() =>
         {

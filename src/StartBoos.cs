@@ -51,7 +51,8 @@ public class StartBoos : MonoBehaviour {
 
             pos = lableObj.transform.localPosition;
             if (pos.x >= 700) {
-                leftMove = false;
+                // With the label off to the right, leftMove set matches no branch until OnEnable.
+                leftMove = true;
                 rightMove = false;
                 lableObj.transform.GetComponent<Image>().color = new Color(1, 1, 1, 0);
                 m_taction();

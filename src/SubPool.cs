@@ -100,8 +100,8 @@ public class SubPool
         foreach (var item in m_subPool)
         {
             // UnSpawn only changes activity and never alters the list, so calling it while
-            // iterating is allowed.
-            if (item.activeSelf)
+            // iterating is allowed. Destroyed instances are skipped, as in Spawn.
+            if (item != null && item.activeSelf)
             {
                 UnSpawn(item);
             }

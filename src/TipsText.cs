@@ -25,8 +25,8 @@ public class TipsText : MonoBehaviour
         offset = new Vector3(x,y,0);
         GameObject temp = (GameObject)GameObject.Instantiate(tempObj);
         temp.transform.position = _pos;
-        float x1 = UnityEngine.Screen.height / 1136;
-        float y1 = UnityEngine.Screen.width / 640;
+        float x1 = UnityEngine.Screen.height / 1136f;
+        float y1 = UnityEngine.Screen.width / 640f;
         float t = x1 > y1 ? x1 : y1;
         Text _text = temp.GetComponent<Text>();
         _text.transform.localScale = new Vector3(scale * 1.5f * t,scale * 1.5f * t);

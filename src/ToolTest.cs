@@ -38,7 +38,7 @@ public class ToolTest : MonoBehaviour
 
         //默认单位下标
         int index = 0;
-        while (size >= unitSize)
+        while (size >= unitSize && index < units.Length - 1)
         {
             size /= unitSize;
             index++;

@@ -461,7 +461,7 @@ public class TouchTest : MonoBehaviour {
 
 
 
-        string data = System.DateTime.Now.ToString("yyyy:MM:dd");
+        string data = System.DateTime.Now.ToString("yyyy:MM:dd", System.Globalization.CultureInfo.InvariantCulture);
         string data1 = PlayerPrefs.GetString("DataTime");
         if (data1.Equals(string.Empty))
         {
@@ -1289,7 +1289,7 @@ public class TouchTest : MonoBehaviour {
         //暴击概率
         if (typeAction > sell)
         {
-            getAttStrike = random.Next((int)AttStrikeMin, (int)AttStrikeMax);
+            getAttStrike = random.Next((int)AttStrikeMin, (int)AttStrikeMax + 1);
         }
     }
 
@@ -1325,8 +1325,8 @@ public class TouchTest : MonoBehaviour {
         {
             for (int i = 0; i < 2; i++)
             {
-                int y1 = random.Next(284 * (Screen.height / 1136), 1000 * (Screen.height / 1136));
-                int x1 = random.Next(100 * (Screen.width / 640), 540 * (Screen.width / 640));
+                int y1 = random.Next(284 * Screen.height / 1136, 1000 * Screen.height / 1136);
+                int x1 = random.Next(100 * Screen.width / 640, 540 * Screen.width / 640);
                 double temp = 0;
                 if (getAttStrike > 1)
                 {
@@ -1560,7 +1560,7 @@ public class TouchTest : MonoBehaviour {
     #region 转盘功能
     public void RotoBood()
     {
-        string data = System.DateTime.Now.ToString("yyyy:MM:dd");
+        string data = System.DateTime.Now.ToString("yyyy:MM:dd", System.Globalization.CultureInfo.InvariantCulture);
         string dataTime = PlayerPrefs.GetString("RotoDataTime");
         string dataTimeLine= PlayerPrefs.GetString("RotoDataTimeLineTime");
         Debug.Log("当前转盘使用没有");
@@ -1633,12 +1633,12 @@ public class TouchTest : MonoBehaviour {
     #endregion
     #region 记录离线时间
     private void LineTime() {
-        string data = System.DateTime.Now.ToString("HH:mm:ss");
+        string data = System.DateTime.Now.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
         PlayerPrefs.SetString("RotoDataTimeLineTime", data);
     }
 
     private void LineTimeContrast() {
-        string data = System.DateTime.Now.ToString("HH:mm:ss");
+        string data = System.DateTime.Now.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
         string dataType = PlayerPrefs.GetString("RotoDataTimeLineTime");
         Debug.Log("data" + data);
         Debug.Log("nextTime" + dataType);
@@ -1661,7 +1661,7 @@ public class TouchTest : MonoBehaviour {
 
         Debug.Log("nown" + hour1);
         bool isOpentemp = false;
-        if (hour1 > hour2)
+        if (hour1 != hour2)
         {
             isOpentemp = true;
         }
@@ -1719,7 +1719,7 @@ public class TouchTest : MonoBehaviour {
 
     private void timeJudge()
     {
-        string data = System.DateTime.Now.ToString("yyyy:MM:dd:HH");
+        string data = System.DateTime.Now.ToString("yyyy:MM:dd:HH", System.Globalization.CultureInfo.InvariantCulture);
         string[] dataList = data.Split(':');
         int mouth = int.Parse(dataList[1]);
         int day = int.Parse(dataList[2]);
@@ -1869,7 +1869,7 @@ public class TouchTest : MonoBehaviour {
         //显示奖励
         bool key = false;
         string data1 = PlayerPrefs.GetString("Once a day");
-        string data2 = System.DateTime.Now.ToString("yyyy:MM:dd");
+        string data2 = System.DateTime.Now.ToString("yyyy:MM:dd", System.Globalization.CultureInfo.InvariantCulture);
         if (data1.Equals(string.Empty))
         {
             key = true;

@@ -32,7 +32,7 @@ public class js002 : MonoBehaviour {
 	public static void showVideoGetItem()
 	{
 		GameObject canvasObj= GameObject.Find("Canvas");
-		TouchTest touch=GameObject.Find ("Canvas").GetComponent<TouchTest>();
+		TouchTest touch=canvasObj != null ? canvasObj.GetComponent<TouchTest>() : null;
 		if (canvasObj != null) {
 			Debug.LogError ("记录播放视频次数+1");
 			canvasObj.transform.GetComponent<TouchTest> ().SeeVidio ();

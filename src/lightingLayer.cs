@@ -35,7 +35,7 @@ public class lightingLayer : MonoBehaviour
             }
             else
             {
-                js -= (int)spotlightSpeed * 0.5f;
+                js -= spotlightSpeed * 0.5f;
             }
             if (leftright)
             {
@@ -62,7 +62,7 @@ public class lightingLayer : MonoBehaviour
             }
             else
             {
-                js -= (int)spotlightSpeed * 0.5f;
+                js -= spotlightSpeed * 0.5f;
             }
             if (leftright)
             {

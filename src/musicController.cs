@@ -140,6 +140,7 @@ public class musicController : MonoBehaviour {
             if ((isCreate == true && speed > 100 && temp.a <= 0f) || (isCreate == false && temp.a <= 0f))
             {
                 removeObj(i);
+                i--;
             }
         }
     }

@@ -10,8 +10,8 @@ public class touchEffect : MonoBehaviour {
 	private float jsTime = 0;
 
 	void Start () {
-		float beishu = 1 + Screen.height / 1136 / 8;
-		float beishu2 = 1 + Screen.width / 640 / 8;
+		float beishu = 1 + Screen.height / 1136f / 8;
+		float beishu2 = 1 + Screen.width / 640f / 8;
 		float beishu3=beishu<beishu2?beishu:beishu2;
 		transform.localScale = new Vector3 (1*beishu3, 1*beishu3, 1);
 		Destroy (gameObject, 0.2f);

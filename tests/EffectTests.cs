@@ -216,6 +216,8 @@ public class EffectTests
         GameObject third = pool.Spawn();
         Assert.NotSame(first, third);
         Assert.True(pool.Contains(third));
+        pool.UnSpawnAll();
+        Assert.False(third.activeSelf);
     }
 
     enum Prefabs

@@ -1,6 +1,7 @@
 // Jobs 7-13: the upgrade, shop and achievement tabs, the skills, the treasure chest, the daily sign-in and the prize wheel,
 // then the rules they rest on.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -228,7 +229,19 @@ public class PanelTests
             PlayerPrefs.SetString("DataTime", DateTime.Now.AddDays(-1).ToString("yyyy:MM:dd"));
             PlayerPrefs.SetInt("signDay", 2);
         });
-        game.Do("wait 1");
+        // On a device whose time separator is not a colon.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo dots = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        dots.DateTimeFormat.TimeSeparator = ".";
+        CultureInfo.CurrentCulture = dots;
+        try
+        {
+            game.Do("wait 1");
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
         Assert.True(game.Active("Canvas/SignLayer"));
         Assert.True(game.Active("Canvas/Btn/SignIn/new"));
         Assert.Equal("Day 2", game.Text(Day + "[1]/Text"));
@@ -404,7 +417,6 @@ public class PanelTests
             Assert.Equal(count, PlayerPrefs.GetInt("rotoCount"));
         }
 
-        // Can't pass between 00:00 and 00:11 by the game's own rule: it compares HH:mm only, and the stamp is yesterday's.
         PlayerPrefs.SetString("RotoDataTimeLineTime", DateTime.Now.AddMinutes(-11).ToString("HH:mm:ss"));
         game.Do("wait 600");
         Assert.Equal(15, PlayerPrefs.GetInt("rotoCount"));

@@ -78,6 +78,16 @@ public class PlayTests
         Assert.Equal(1, PlayerPrefs.GetInt("achieveCount2"));
         game.Do("wait 1.3");
         Assert.Empty(Numbers(game));
+
+        // Notes still flying when the spray is switched off and on again go with it.
+        game.Do("hold 320 600 0.5");
+        MoneyMode1 spray = game.Get<TouchTest>("Canvas").moneymode1;
+        Func<GameObject, bool> sprayed = go => go.name.StartsWith("note") && go.transform.parent == spray.transform.parent;
+        Assert.Contains(Engine.Objects, go => sprayed(go));
+        spray.enabled = false;
+        spray.enabled = true;
+        game.Do("wait 3");
+        Assert.DoesNotContain(Engine.Objects, go => sprayed(go));
     }
 
     static float Rate(Game game, string path)
@@ -198,6 +208,14 @@ public class PlayTests
         game.Do("tap 400 700");
         Assert.Equal("2", Numbers(game).Last());
         Assert.Equal(2, Dancers(game).Count);
+
+        // A banner left on after its slide-out calls back once.
+        int calls = 0;
+        GameLvUp banner = game.Get<GameLvUp>("Canvas/GameLvUp");
+        banner.setActionObj(() => calls++);
+        banner.gameObject.SetActive(true);
+        game.Do("wait 3");
+        Assert.Equal(1, calls);
     }
 
     static int UpgradeRows(Game game)
@@ -360,6 +378,7 @@ public class PlayTests
         Assert.Equal("2G", ToolTest.HumanReadableFilesize(2e9));
         Assert.Equal("4.5T", ToolTest.HumanReadableFilesize(4.5e12));
         Assert.Equal("7P", ToolTest.HumanReadableFilesize(7e15));
+        Assert.Equal("1000P", ToolTest.HumanReadableFilesize(1e18));
     }
 
     [Fact]

@@ -130,9 +130,10 @@ namespace UnityEngine
             get { return this; }
         }
 
+        // Like Unity, a destroyed object refuses to be read.
         public bool activeSelf
         {
-            get { return m_Active; }
+            get { return destroyed ? throw new NullReferenceException(name + " has been destroyed") : m_Active; }
         }
 
         public bool activeInHierarchy
