@@ -55,9 +55,9 @@ public class ClickBtnResult : MonoBehaviour
 
 	public GameObject CheshGame3;
 	public GameObject[] item;
-	private List<GameObject> messages = new List<GameObject>();
-	private List<GameObject> messages1 = new List<GameObject>();
-	private List<GameObject> messages2 = new List<GameObject>();
+	private List<GameObject> arrRows = new List<GameObject>();
+	private List<GameObject> shopRows = new List<GameObject>();
+	private List<GameObject> achieveRows = new List<GameObject>();
 	private GameObject myMessage;
 
 	private GameObject parent;
@@ -422,8 +422,8 @@ public class ClickBtnResult : MonoBehaviour
 	{
 		GameObject message = GameObject.Instantiate (item [0]);
 		message.GetComponent<Transform> ().SetParent (parent.GetComponent<Transform> (), false);
-		message.transform.localPosition = new Vector3 (itemLocalPos.x, itemLocalPos.y - messages.Count * itemHeight, 0);
-		messages.Add (message);
+		message.transform.localPosition = new Vector3 (itemLocalPos.x, itemLocalPos.y - arrRows.Count * itemHeight, 0);
+		arrRows.Add (message);
 		message.GetComponent<ArrLayer> ().TypeV = num;
 	}
 	public void OnButtonClick (ButtonInfo info)
@@ -508,15 +508,15 @@ public class ClickBtnResult : MonoBehaviour
 	//获取升级价格
 	private float getMoney (int type)
 	{
-		GameArrUpgrade test = touch.loadJsonShow.LoadJsonFromFileArrUpgrade (string.Empty).ArrUpgrade [TypeUpgradeShow (type)];
+		GameArrUpgrade upgrade = touch.loadJsonShow.LoadJsonFromFileArrUpgrade (string.Empty).ArrUpgrade [TypeUpgradeShow (type)];
 		if (type == 0) {
-			return float.Parse (test.NumberofBillsMoeny);
+			return float.Parse (upgrade.NumberofBillsMoeny);
 		} else if (type == 1) {
-			return float.Parse (test.BillsDenominationMoney);
+			return float.Parse (upgrade.BillsDenominationMoney);
 		} else if (type == 2) {
-			return float.Parse (test.CriticalMoney);
+			return float.Parse (upgrade.CriticalMoney);
 		} else if (type == 3) {
-			return float.Parse (test.HeadwearMoney);
+			return float.Parse (upgrade.HeadwearMoney);
 		} else {
 			return 0;
 		} 
@@ -538,44 +538,44 @@ public class ClickBtnResult : MonoBehaviour
 	//显示升级
 	public void TypeUpgradeCurrency (int type, GameObject Panel, Button buy)
 	{
-		int tl = TypeUpgradeShow (type);
-		GameArrUpgrade test = touch.loadJsonShow.LoadJsonFromFileArrUpgrade (string.Empty).ArrUpgrade [tl];
+		int level = TypeUpgradeShow (type);
+		GameArrUpgrade upgrade = touch.loadJsonShow.LoadJsonFromFileArrUpgrade (string.Empty).ArrUpgrade [level];
 		ArrUpgradeNameValue nameValue = touch.loadJsonShow.LoadJsonFromFileArrUpgradeName (string.Empty).ArrUpgradeName [type];
 		Image tx = Panel.transform.Find ("Image").GetComponent<Image> ();
 		Debug.Log ("显示头像");
 		tx.sprite = spriteList [type];
 
 		Text nowV = tx.transform.Find ("Image/Text").GetComponent<Text> ();
-		nowV.text = "Lv" + tl;
+		nowV.text = "Lv" + level;
 		Image money = buy.transform.Find ("Image").GetComponent<Image> ();
 		Text priceNum = buy.transform.Find ("Text").GetComponent<Text> ();
 		Text props = Panel.transform.Find ("center/propsArr").GetComponent<Text> ();
 		string introduce = nameValue.introduce;
 		Debug.Log ("jiesao"+introduce);
-		Scrollbar scroll = Panel.transform.Find ("center/Scrollbar").GetComponent<Scrollbar> ();
-		scroll.size = 0;
-		double pr = 0;
+		Scrollbar progress = Panel.transform.Find ("center/Scrollbar").GetComponent<Scrollbar> ();
+		progress.size = 0;
+		double price = 0;
 		string introduui = string.Empty;
 		if (type == 0) {
-			pr = double.Parse(test.NumberofBillsMoeny);
-			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(test.NumberofBillsNum)).ToString());
+			price = double.Parse(upgrade.NumberofBillsMoeny);
+			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.NumberofBillsNum)).ToString());
 		} else if (type == 1) {
-			pr = double.Parse(test.BillsDenominationMoney);
-			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(test.BillsDenominationNum)).ToString());
+			price = double.Parse(upgrade.BillsDenominationMoney);
+			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.BillsDenominationNum)).ToString());
 		} else if (type == 2) {
-			pr = double.Parse(test.CriticalMoney);
-			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(test.CriticalNum)).ToString());
-			if (test.CriticalOdds.Equals ("-1")) {
+			price = double.Parse(upgrade.CriticalMoney);
+			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.CriticalNum)).ToString());
+			if (upgrade.CriticalOdds.Equals ("-1")) {
 				introduui = introduui.Replace (">", "2");
 			} else {
-				introduui = introduui.Replace (">", test.CriticalOdds);
+				introduui = introduui.Replace (">", upgrade.CriticalOdds);
 			}
 		} else if (type == 3) {
-			pr = double.Parse(test.HeadwearMoney);
-			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(test.HeadwearNum)).ToString());
+			price = double.Parse(upgrade.HeadwearMoney);
+			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.HeadwearNum)).ToString());
 		} 
 
-		priceNum.text = ToolTest.HumanReadableFilesize(pr).ToString();
+		priceNum.text = ToolTest.HumanReadableFilesize(price).ToString();
 		props.text = introduui;
 		ButtonInfo info=buy.GetComponent<ButtonInfo> ();
 		info.id = type;
@@ -596,20 +596,20 @@ public class ClickBtnResult : MonoBehaviour
 		touch.catAddAtt = 0;
 		for (int i = 0; i < 7; i++) {
 			int lv = TypeUpgradeShow (i);
-			GameArrUpgrade test = touch.loadJsonShow.LoadJsonFromFileArrUpgrade (string.Empty).ArrUpgrade [lv];
+			GameArrUpgrade upgrade = touch.loadJsonShow.LoadJsonFromFileArrUpgrade (string.Empty).ArrUpgrade [lv];
 			if (i == 0) {
 				if(lv>0){
-					attAdd += float.Parse(test.NumberofBillsNum);
+					attAdd += float.Parse(upgrade.NumberofBillsNum);
 				}
 			} else if (i == 1) {
 				if(lv>0){
-					attAdd += float.Parse(test.BillsDenominationNum);
+					attAdd += float.Parse(upgrade.BillsDenominationNum);
 				}
 			} else if (i == 2) {
-				Debug.Log("arrUpgrade.CriticalNum:"+test.CriticalOdds);
+				Debug.Log("arrUpgrade.CriticalNum:"+upgrade.CriticalOdds);
 				if(lv>0){
-					touch.AttStrikeJILu = float.Parse(test.CriticalNum);
-					string[] sArray = System.Text.RegularExpressions.Regex.Split (test.CriticalOdds, "_");
+					touch.AttStrikeJILu = float.Parse(upgrade.CriticalNum);
+					string[] sArray = System.Text.RegularExpressions.Regex.Split (upgrade.CriticalOdds, "_");
 					if (sArray.Length > 1) {
 						Debug.Log ("sArray[0]:" + sArray [0]);
 						Debug.Log ("sArray[1]:" + sArray [1]);
@@ -621,22 +621,22 @@ public class ClickBtnResult : MonoBehaviour
 			} else if (i == 3) {
 				Debug.Log ("lv:" + lv);
 				if (lv > 0) {
-					touch.catAddAtt = float.Parse(test.HeadwearNum);
+					touch.catAddAtt = float.Parse(upgrade.HeadwearNum);
 				}
 			} else if (i == 4) {
 				Debug.Log ("lv:" + lv);
 				if (lv > 0) {
-					touch.catAddAtt += float.Parse(test.hatNum);
+					touch.catAddAtt += float.Parse(upgrade.hatNum);
 				}
 			} else if (i == 5) {
 				Debug.Log ("lv:" + lv);
 				if (lv > 0) {
-					touch.catAddAtt += float.Parse(test.torqueNum);
+					touch.catAddAtt += float.Parse(upgrade.torqueNum);
 				}
 			} else if (i == 6) {
 				Debug.Log ("lv:" + lv);
 				if (lv > 0) {
-					touch.catAddAtt += float.Parse(test.eyeNum);
+					touch.catAddAtt += float.Parse(upgrade.eyeNum);
 				}
 			} 
 		}
@@ -697,8 +697,8 @@ public class ClickBtnResult : MonoBehaviour
 	{
 		GameObject message = GameObject.Instantiate (item [1]);
 		message.GetComponent<Transform> ().SetParent (parent.GetComponent<Transform> (), false);
-		message.transform.localPosition = new Vector3 (itemLocalPos.x, itemLocalPos.y - messages1.Count * itemHeight, 0);
-		messages1.Add (message);
+		message.transform.localPosition = new Vector3 (itemLocalPos.x, itemLocalPos.y - shopRows.Count * itemHeight, 0);
+		shopRows.Add (message);
 		message.GetComponent<ShopLayer> ().Type = num;
 	}
 
@@ -725,15 +725,15 @@ public class ClickBtnResult : MonoBehaviour
 	{
 		GameObject message = GameObject.Instantiate (item [2]);
 		message.GetComponent<Transform> ().SetParent (parent.GetComponent<Transform> (), false);
-		message.transform.localPosition = new Vector3 (itemLocalPos.x, itemLocalPos.y - messages2.Count * itemHeight, 0);
-		messages2.Add (message);
+		message.transform.localPosition = new Vector3 (itemLocalPos.x, itemLocalPos.y - achieveRows.Count * itemHeight, 0);
+		achieveRows.Add (message);
 		message.GetComponent<AchieveLayer> ().Type = num;
 	}
 
 	public void AchieveInit ()
 	{
-		for (int i = 0; i < messages2.Count; i++) {
-			messages2[i].GetComponent<AchieveLayer> ().resetData ();
+		for (int i = 0; i < achieveRows.Count; i++) {
+			achieveRows[i].GetComponent<AchieveLayer> ().resetData ();
 		}
 	}
 
@@ -745,7 +745,7 @@ public class ClickBtnResult : MonoBehaviour
 		if (initdata > 40) {
 			initdata = 0;
 			ArrSuaxin ();
-			AcheveSuaxin ();
+			AchieveSuaxin ();
 		}
 		int step = touch.newGuideObj.getNewGuideSteps();
 		//1-3
@@ -770,9 +770,9 @@ public class ClickBtnResult : MonoBehaviour
 			ward.interactable = false;
 			setting.interactable = false;
 			if (step == 5) {
-				scroll.GetComponent<ScrollRect> ().vertical = false;
+				scroll.vertical = false;
 			} else if (step == 6 && scroll.gameObject.activeInHierarchy) {
-				scroll.GetComponent<ScrollRect> ().vertical = true;
+				scroll.vertical = true;
 			}
 		} else if (step == 7 || step == 8 || step == 9 || step == 10) {
 			gunBtn.gameObject.SetActive (false);
@@ -829,22 +829,22 @@ public class ClickBtnResult : MonoBehaviour
 
 	private void ArrSuaxin(){
 		bool isSonShow = false;
-		for (int i = 0; i < messages.Count; i++) {
-			bool isbuyishow = messages [i].GetComponent<ArrLayer> ()._buy.interactable;
+		for (int i = 0; i < arrRows.Count; i++) {
+			bool isbuyishow = arrRows [i].GetComponent<ArrLayer> ()._buy.interactable;
 			if (isbuyishow) {
 				isSonShow = true;
 			}
 		}
-		if (messages.Count > 0) {
+		if (arrRows.Count > 0) {
 			touch.showUpState (isSonShow);
 		}
 	}
 
-	private void AcheveSuaxin(){
+	private void AchieveSuaxin(){
 		bool isSonShow = false;
-		for (int i = 0; i < messages2.Count; i++) {
-			messages2 [i].GetComponent<AchieveLayer> ().isShow = true;
-			bool isbuyishow = messages2 [i].GetComponent<AchieveLayer> ().isshowbtn;
+		for (int i = 0; i < achieveRows.Count; i++) {
+			achieveRows [i].GetComponent<AchieveLayer> ().isShow = true;
+			bool isbuyishow = achieveRows [i].GetComponent<AchieveLayer> ().isshowbtn;
 			if (isbuyishow) {
 				isSonShow = true;
 			}

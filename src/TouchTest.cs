@@ -472,14 +472,14 @@ public class TouchTest : MonoBehaviour {
         {
             string[] time1 = data.Split(':');
             int year1 = int.Parse(time1[0]);
-            int mouth1 = int.Parse(time1[1]);
+            int month1 = int.Parse(time1[1]);
             int day1 = int.Parse(time1[2]);
 
 
 
             string[] time2 = data1.Split(':');
             int year2 = int.Parse(time2[0]);
-            int mouth2 = int.Parse(time2[1]);
+            int month2 = int.Parse(time2[1]);
             int day2 = int.Parse(time2[2]);
 
 
@@ -490,11 +490,11 @@ public class TouchTest : MonoBehaviour {
             }
             else if (year1 == year2)
             {
-                if (mouth1 > mouth2)
+                if (month1 > month2)
                 {
                     IsShowNew = true;
                 }
-                else if (mouth1 == mouth2)
+                else if (month1 == month2)
                 {
                     if (day1 > day2)
                     {
@@ -599,11 +599,11 @@ public class TouchTest : MonoBehaviour {
         PlatformHornC.setHornlv(1);
 
         //60s已上未打开离线动画
-        TimeSpan ststemp2 = DateTime.UtcNow - new DateTime(1970, 1, 1);
+        TimeSpan sinceEpoch = DateTime.UtcNow - new DateTime(1970, 1, 1);
         timestamp = PlayerPrefs.GetInt("Quit", 0);
         if (timestamp > 0)
         {
-            timestamp = (int)ststemp2.TotalSeconds - timestamp;
+            timestamp = (int)sinceEpoch.TotalSeconds - timestamp;
             Debug.Log("进入前台" + timestamp);
             if (timestamp > maxTime)
             {
@@ -668,8 +668,8 @@ public class TouchTest : MonoBehaviour {
             newShow.SetActive(false);
         }
         #region 转盘领取信箱
-        int roroCoutTemp = PlayerPrefs.GetInt("rotoCount");
-        if (roroCoutTemp > 0)
+        int rotoCount = PlayerPrefs.GetInt("rotoCount");
+        if (rotoCount > 0)
         {
             rotonewIshow = true;
         }
@@ -886,7 +886,7 @@ public class TouchTest : MonoBehaviour {
     }
 
     //普通攻击
-    private void runTypeTow(Vector3 _nowPos)
+    private void runTypeTwo(Vector3 _nowPos)
     {
         initCount++;
         if (initCount == maxMoveCount) { 
@@ -922,16 +922,16 @@ public class TouchTest : MonoBehaviour {
         moneymode1.isState = true;
         moneymode1.PlayerAttack();
         //飘字的tip
-        double temp = 0;
+        double damage = 0;
         if (getAttStrike > 1)
         {
-            temp = (double)roleAtt * multipleType * getAttStrike * beiNum + addRoleAtt;
-            tips.FlyTo(temp, pos, canvasTransform, 1.2f);
+            damage = (double)roleAtt * multipleType * getAttStrike * beiNum + addRoleAtt;
+            tips.FlyTo(damage, pos, canvasTransform, 1.2f);
             getAttStrike = 1;
         }
         else {
-            temp = (double)roleAtt * multipleType * beiNum + addRoleAtt;
-            tips.FlyTo(temp, pos, canvasTransform, 1f);
+            damage = (double)roleAtt * multipleType * beiNum + addRoleAtt;
+            tips.FlyTo(damage, pos, canvasTransform, 1f);
         }
         
         //调用动画
@@ -943,13 +943,13 @@ public class TouchTest : MonoBehaviour {
         {
             person.MainDance(2);
         }
-        CallAnim(temp);
+        CallAnim(damage);
 
         //存储
         _Pos = pos;
         //存储成就
         load.setAchieveCount(1, 1);
-        load.setAchieveCount(2, (int)temp);
+        load.setAchieveCount(2, (int)damage);
     }
     #endregion
     #region 离开挑战boos，进入普通模式
@@ -1040,21 +1040,21 @@ public class TouchTest : MonoBehaviour {
                 UI.transform.GetComponent<PlatformHorn>().whereabouts();
                 //创建人
                 //随机数 0-5 人
-                int nomalR = random.Next(0, 5);
-                int nomalL = 0;
+                int normalR = random.Next(0, 5);
+                int normalL = 0;
                 while (true)
                 {
-                    int nomalLr = random.Next(0, 5);
+                    int normalLr = random.Next(0, 5);
 
-                    if (nomalR != nomalLr) {
-                        nomalL = nomalLr;
+                    if (normalR != normalLr) {
+                        normalL = normalLr;
                         break;
                     }
                 }
 
 
-                nomalR = nomalR > 4 ? 4 : nomalR;
-                nomalL = nomalL > 4 ? 4 : nomalL;
+                normalR = normalR > 4 ? 4 : normalR;
+                normalL = normalL > 4 ? 4 : normalL;
 
 
                 //倍数计息器
@@ -1062,7 +1062,7 @@ public class TouchTest : MonoBehaviour {
                 CancelInvoke("rotateCameraSubtr");
                 rotateCameraSubtr();
 
-                animaController.AddAniamTow(life, load.animPath[nomalR], load.animName[nomalR], life, load.animPath[nomalL], load.animName[nomalL]);
+                animaController.AddAniamTow(life, load.animPath[normalR], load.animName[normalR], life, load.animPath[normalL], load.animName[normalL]);
 
                 if (challengeObj.activeInHierarchy == true)
                 {
@@ -1089,12 +1089,12 @@ public class TouchTest : MonoBehaviour {
             }
             else {
                 UI.transform.GetComponent<PlatformHorn>().whereabouts();
-                int sell = random.Next(0, 10);
-                if (sell>5){
-                    sell = 0;
+                int bossIndex = random.Next(0, 10);
+                if (bossIndex>5){
+                    bossIndex = 0;
                 }
                 else {
-                    sell = 1;
+                    bossIndex = 1;
                 }
                 //倍数计息器
                 CancelInvoke("rotateCameraAdd");
@@ -1103,10 +1103,10 @@ public class TouchTest : MonoBehaviour {
                 if (isUpState)
                 {
                     //正常
-                    animaController.AddAniam(life * boss, load.animPathBoss[sell], load.animNameBoss[sell], 30, action3);
+                    animaController.AddAniam(life * boss, load.animPathBoss[bossIndex], load.animNameBoss[bossIndex], 30, action3);
                 }
                 else {
-                    animaController.AddAniam(life * boss, load.animPathBoss[sell], load.animNameBoss[sell], 0, action3);
+                    animaController.AddAniam(life * boss, load.animPathBoss[bossIndex], load.animNameBoss[bossIndex], 0, action3);
                 }
             }
         }
@@ -1162,8 +1162,8 @@ public class TouchTest : MonoBehaviour {
             challengeObj.SetActive(true);
 
             //闯关是否次数0-6
-            int challengeObjC = PlayerPrefs.GetInt("pass"+load.nowLevel, 0);
-            if (challengeObjC <= 0)
+            int passCount = PlayerPrefs.GetInt("pass"+load.nowLevel, 0);
+            if (passCount <= 0)
             {
                 isUpState = true;
                 animType = 2;
@@ -1177,7 +1177,7 @@ public class TouchTest : MonoBehaviour {
                 runGuilv = 0;
                 CallAnim(0);
             }
-            PlayerPrefs.SetInt("pass" + load.nowLevel, challengeObjC + 1);
+            PlayerPrefs.SetInt("pass" + load.nowLevel, passCount + 1);
         }
         else
         {
@@ -1185,8 +1185,7 @@ public class TouchTest : MonoBehaviour {
             challengeObj.SetActive(false);
         }
         //本地保存数据
-        float temp = (float)load.nowLevelValue;
-        load.saveData("nowLevelValue", temp);
+        load.saveData("nowLevelValue", (float)load.nowLevelValue);
         load.getData("nowLevelValue");
 
 
@@ -1231,7 +1230,6 @@ public class TouchTest : MonoBehaviour {
         load.nowLevel = load.nowLevel + 1;
         load.nowLevelValue = 0;
         load.maxLevelValue = loadJsonShow.LoadJsonFromFilePass(string.Empty).Pass[load.nowLevel - 1].Plan;
-        load.maxLevelValue = loadJsonShow.LoadJsonFromFilePass(string.Empty).Pass[load.nowLevel - 1].Plan;
         roleAtt = float.Parse(loadJsonShow.LoadJsonFromFilePass(string.Empty).Pass[load.nowLevel - 1].PlayAtt);
         life = float.Parse(loadJsonShow.LoadJsonFromFilePass(string.Empty).Pass[load.nowLevel - 1].Life);
         boss = float.Parse(loadJsonShow.LoadJsonFromFilePass(string.Empty).Pass[load.nowLevel - 1].Boss);
@@ -1251,8 +1249,7 @@ public class TouchTest : MonoBehaviour {
 
 
 
-        float temp = (float)load.nowLevelValue;
-        load.saveData("nowLevelValue", temp);
+        load.saveData("nowLevelValue", (float)load.nowLevelValue);
         load.getData("nowLevelValue");
     }
 
@@ -1283,11 +1280,11 @@ public class TouchTest : MonoBehaviour {
     //暴击
     private void strikeLabel()
     {
-        int typeAction = (int)(AttStrikeJILu * 100);
-        int sell = random.Next(1, 100);
+        int strikeChance = (int)(AttStrikeJILu * 100);
+        int roll = random.Next(1, 100);
 
         //暴击概率
-        if (typeAction > sell)
+        if (strikeChance > roll)
         {
             getAttStrike = random.Next((int)AttStrikeMin, (int)AttStrikeMax + 1);
         }
@@ -1327,18 +1324,18 @@ public class TouchTest : MonoBehaviour {
             {
                 int y1 = random.Next(284 * Screen.height / 1136, 1000 * Screen.height / 1136);
                 int x1 = random.Next(100 * Screen.width / 640, 540 * Screen.width / 640);
-                double temp = 0;
+                double damage = 0;
                 if (getAttStrike > 1)
                 {
-                    temp = (double)roleAtt * multipleType * getAttStrike * beiNum + addRoleAtt;
+                    damage = (double)roleAtt * multipleType * getAttStrike * beiNum + addRoleAtt;
                     getAttStrike = 1;
                 }
                 else
                 {
-                    temp = (double)roleAtt * multipleType * beiNum + addRoleAtt;
+                    damage = (double)roleAtt * multipleType * beiNum + addRoleAtt;
                 }
                 multipleNum();
-                tips.FlyTo(temp, new Vector3(x1, y1, 0), canvasTransform, 1f);
+                tips.FlyTo(damage, new Vector3(x1, y1, 0), canvasTransform, 1f);
 
                 if (multipleType < 3)
                 {
@@ -1348,7 +1345,7 @@ public class TouchTest : MonoBehaviour {
                 {
                     person.MainDance(2);
                 }
-                CallAnim(temp);
+                CallAnim(damage);
             }
         }
     }
@@ -1360,17 +1357,17 @@ public class TouchTest : MonoBehaviour {
             {
                 float y1 = _nowPos.y;
                 float x1 = _nowPos.x;
-                double temp = 0;
+                double damage = 0;
                 if (getAttStrike > 1)
                 {
-                    temp = (double)roleAtt * multipleType * getAttStrike * beiNum + addRoleAtt;
+                    damage = (double)roleAtt * multipleType * getAttStrike * beiNum + addRoleAtt;
                     getAttStrike = 1;
                 }
                 else
                 {
-                    temp = (double)roleAtt * multipleType * beiNum + addRoleAtt;
+                    damage = (double)roleAtt * multipleType * beiNum + addRoleAtt;
                 }
-                tips.FlyTo(temp, new Vector3(x1, y1, 0), canvasTransform, 1f);
+                tips.FlyTo(damage, new Vector3(x1, y1, 0), canvasTransform, 1f);
 
                 if (multipleType < 3)
                 {
@@ -1380,7 +1377,7 @@ public class TouchTest : MonoBehaviour {
                 {
                     person.MainDance(2);
                 }
-                CallAnim(temp);
+                CallAnim(damage);
             }
         }
     }
@@ -1425,17 +1422,17 @@ public class TouchTest : MonoBehaviour {
 
     void OnApplicationPause(bool pause)
     {
-        TimeSpan ststemp2 = DateTime.UtcNow - new DateTime(1970, 1, 1);
+        TimeSpan sinceEpoch = DateTime.UtcNow - new DateTime(1970, 1, 1);
         if (pause == true)
         {
-            timestamp = (int)ststemp2.TotalSeconds;
+            timestamp = (int)sinceEpoch.TotalSeconds;
             PlayerPrefs.SetInt("Quit", timestamp);
             Debug.Log("进入后台" + timestamp);
         }
         else
         {
             timestamp = PlayerPrefs.GetInt("Quit");
-            timestamp = (int)ststemp2.TotalSeconds - timestamp;
+            timestamp = (int)sinceEpoch.TotalSeconds - timestamp;
             Debug.Log("进入前台" + timestamp);
             if (timestamp > maxTime && !newGuideObj.getNewGuideOpen())
             {
@@ -1574,7 +1571,7 @@ public class TouchTest : MonoBehaviour {
             string[] time1 = data.Split(':');
 
             int year1 = int.Parse(time1[0]);
-            int mouth1 = int.Parse(time1[1]);
+            int month1 = int.Parse(time1[1]);
             int day1 = int.Parse(time1[2]);
 
 
@@ -1582,7 +1579,7 @@ public class TouchTest : MonoBehaviour {
             string[] time2 = dataTime.Split(':');
 
             int year2 = int.Parse(time2[0]);
-            int mouth2 = int.Parse(time2[1]);
+            int month2 = int.Parse(time2[1]);
             int day2 = int.Parse(time2[2]);
 
            
@@ -1593,11 +1590,11 @@ public class TouchTest : MonoBehaviour {
             }
             else if (year1 == year2)
             {
-                if (mouth1 > mouth2)
+                if (month1 > month2)
                 {
                     isOpentemp = true;
                 }
-                else if (mouth1 == mouth2)
+                else if (month1 == month2)
                 {
                     if (day1 > day2)
                     {
@@ -1721,33 +1718,33 @@ public class TouchTest : MonoBehaviour {
     {
         string data = System.DateTime.Now.ToString("yyyy:MM:dd:HH", System.Globalization.CultureInfo.InvariantCulture);
         string[] dataList = data.Split(':');
-        int mouth = int.Parse(dataList[1]);
+        int month = int.Parse(dataList[1]);
         int day = int.Parse(dataList[2]);
-        int Time = int.Parse(dataList[3]);
+        int hour = int.Parse(dataList[3]);
         bool IsShow = false;
-        if (shengyueMin == mouth)
+        if (shengyueMin == month)
         {
             if (day > shengriMin)
             {
-                if (Time>noonTimeMin&&Time<noonTimeMax)
+                if (hour>noonTimeMin&&hour<noonTimeMax)
                 {
                     IsShow = true;
                 }
-                if (Time>afterTimeMin&&Time<afterTimeMax)
+                if (hour>afterTimeMin&&hour<afterTimeMax)
                 {
                     IsShow = true;
                 }
             }
         }
-        else if (shengyueMax == mouth)
+        else if (shengyueMax == month)
         {
             if (day < shengriMax)
             {
-                if (Time > noonTimeMin && Time < noonTimeMax)
+                if (hour > noonTimeMin && hour < noonTimeMax)
                 {
                     IsShow = true;
                 }
-                if (Time > afterTimeMin && Time < afterTimeMax)
+                if (hour > afterTimeMin && hour < afterTimeMax)
                 {
                     IsShow = true;
                 }
@@ -1764,30 +1761,30 @@ public class TouchTest : MonoBehaviour {
         }
     }
 
-    private int i = 0;
+    private int deerStep = 0;
     private void moveDeer()
     {
         if (Deertype == 1)
         {
-            i++;
-            Vector3 pos = Bezier.BezierCurve(start1, end1, i*0.01f);
+            deerStep++;
+            Vector3 pos = Bezier.BezierCurve(start1, end1, deerStep*0.01f);
             luYuzhi.transform.localPosition = pos;
             luBtn.transform.localPosition = new Vector3(pos.x * 70, pos.y * 50, 0);
             if(pos.x < -5.58f){
                 IsShowLu = false;
-                i = 0;
+                deerStep = 0;
             }
         }
         else if (Deertype == 2)
         {
-            i++;
-            Vector3 pos = Bezier.BezierCurve(start2, end2, i * 0.01f);
+            deerStep++;
+            Vector3 pos = Bezier.BezierCurve(start2, end2, deerStep * 0.01f);
             luYuzhi.transform.localPosition = pos;
             luBtn.transform.localPosition = new Vector3(pos.x * 70, pos.y * 50, 0);
             if (pos.x < -5.91f)
             {
                 IsShowLu = false;
-                i = 0;
+                deerStep = 0;
             }
         }
     }
@@ -1797,7 +1794,7 @@ public class TouchTest : MonoBehaviour {
         luYuzhi.transform.localPosition = new Vector3(100, 3, 0);
         luBtn.transform.localPosition = new Vector3(1000, 90, 0);
         IsShowLu = false;
-            i = 0;
+            deerStep = 0;
     }
 
 
@@ -1879,7 +1876,7 @@ public class TouchTest : MonoBehaviour {
             string[] time1 = data2.Split(':');
 
             int year1 = int.Parse(time1[0]);
-            int mouth1 = int.Parse(time1[1]);
+            int month1 = int.Parse(time1[1]);
             int day1 = int.Parse(time1[2]);
 
 
@@ -1887,7 +1884,7 @@ public class TouchTest : MonoBehaviour {
             string[] time2 = data1.Split(':');
 
             int year2 = int.Parse(time2[0]);
-            int mouth2 = int.Parse(time2[1]);
+            int month2 = int.Parse(time2[1]);
             int day2 = int.Parse(time2[2]);
 
             
@@ -1898,11 +1895,11 @@ public class TouchTest : MonoBehaviour {
             }
             else if (year1 == year2)
             {
-                if (mouth1 > mouth2)
+                if (month1 > month2)
                 {
                     key = true;
                 }
-                else if (mouth1 == mouth2)
+                else if (month1 == month2)
                 {
                     if (day1 > day2)
                     {
