@@ -125,14 +125,14 @@ public class ChestView1Layer : MonoBehaviour
         UnityEngine.Debug.Log("GetItem：propsType=" + itemId + ";propsCount=" + num);
         if (itemId.Equals(101)) //钻石
         {
-            touch.load.jewelCount = touch.load.jewelCount + (num);
-            touch.load.saveDataInt("jewelCount", (touch.load.jewelCount));
+            touch.load.jewelCount = touch.load.jewelCount + num;
+            touch.load.saveDataInt("jewelCount", touch.load.jewelCount);
             touch.JewelRefresh();
         }
         else if (itemId.Equals(103)) // 金
         {
-            touch.load.maxValue = (touch.load.maxValue) + (num);
-            touch.load.saveData("maxValue", (float)(touch.load.maxValue));
+            touch.load.maxValue = touch.load.maxValue + num;
+            touch.load.saveData("maxValue", (float)touch.load.maxValue);
             if(touch.load.maxValue <= 0)
             {
                 touch.maxLabel.text = "0";
@@ -143,27 +143,27 @@ public class ChestView1Layer : MonoBehaviour
         }
         else if (itemId.Equals(104)) // 自动辅助 选择球
         {
-            touch.load.greenCount = touch.load.greenCount + (num);
-            touch.load.saveDataInt("greenCount", (touch.load.greenCount));
+            touch.load.greenCount = touch.load.greenCount + num;
+            touch.load.saveDataInt("greenCount", touch.load.greenCount);
             click.dianText.text = "x " + touch.load.greenCount;
         }
 
         else if (itemId.Equals(105)) // 山竹炸弹
         {
-            touch.load.gunCount = touch.load.gunCount + (num);
-            touch.load.saveDataInt("gunCount", (touch.load.gunCount));
+            touch.load.gunCount = touch.load.gunCount + num;
+            touch.load.saveDataInt("gunCount", touch.load.gunCount);
 
             click.gunText.text = "x " + touch.load.gunCount;
         }
         else if (itemId.Equals(106)) // 红色炸弹
         {
-            touch.load.redCount = touch.load.redCount + (num);
-            touch.load.saveDataInt("redCount", (touch.load.redCount));
+            touch.load.redCount = touch.load.redCount + num;
+            touch.load.saveDataInt("redCount", touch.load.redCount);
             click.redText.text = "x " + touch.load.redCount;
         }
         else if (itemId.Equals(107)) // 橘猫球
         {
-            touch.load.catDoubleTime = touch.load.catDoubleTime + (num);
+            touch.load.catDoubleTime = touch.load.catDoubleTime + num;
             PlayerPrefs.SetInt("catDoubleTime", touch.load.catDoubleTime);
             click.doubleText.text = "x " + touch.load.catDoubleTime;
         }
@@ -181,14 +181,14 @@ public class ChestView1Layer : MonoBehaviour
         UnityEngine.Debug.Log("GetItem：propsType=" + itemId + ";propsCount=" + num);
         if (itemId.Equals(101)) //钻石
         {
-            touch.load.jewelCount = touch.load.jewelCount + (num);
-            touch.load.saveDataInt("jewelCount", (touch.load.jewelCount));
+            touch.load.jewelCount = touch.load.jewelCount + num;
+            touch.load.saveDataInt("jewelCount", touch.load.jewelCount);
             touch.JewelRefresh();
         }
         else if (itemId.Equals(103)) // 金
         {
-            touch.load.maxValue = (touch.load.maxValue) + (num);
-            touch.load.saveData("maxValue", (float)(touch.load.maxValue));
+            touch.load.maxValue = touch.load.maxValue + num;
+            touch.load.saveData("maxValue", (float)touch.load.maxValue);
             if (touch.load.maxValue <= 0)
             {
                 touch.maxLabel.text = "0";
@@ -200,26 +200,26 @@ public class ChestView1Layer : MonoBehaviour
         }
         else if (itemId.Equals(104)) // 自动辅助 选择球
         {
-            touch.load.greenCount = touch.load.greenCount + (num);
-            touch.load.saveDataInt("greenCount", (touch.load.greenCount));
+            touch.load.greenCount = touch.load.greenCount + num;
+            touch.load.saveDataInt("greenCount", touch.load.greenCount);
             click.dianText.text = "x " + touch.load.greenCount;
         }
 
         else if (itemId.Equals(105)) // 山竹炸弹
         {
-            touch.load.gunCount = touch.load.gunCount + (num);
-            touch.load.saveDataInt("gunCount", (touch.load.gunCount));
+            touch.load.gunCount = touch.load.gunCount + num;
+            touch.load.saveDataInt("gunCount", touch.load.gunCount);
             click.gunText.text = "x " + touch.load.gunCount;
         }
         else if (itemId.Equals(106)) // 红色炸弹
         {
-            touch.load.redCount = touch.load.redCount + (num);
-            touch.load.saveDataInt("redCount", (touch.load.redCount));
+            touch.load.redCount = touch.load.redCount + num;
+            touch.load.saveDataInt("redCount", touch.load.redCount);
             click.redText.text = "x " + touch.load.redCount;
         }
         else if (itemId.Equals(107)) // 橘猫球
         {
-            touch.load.catDoubleTime = touch.load.catDoubleTime + (num);
+            touch.load.catDoubleTime = touch.load.catDoubleTime + num;
             PlayerPrefs.SetInt("catDoubleTime", touch.load.catDoubleTime);
             click.doubleText.text = "x " + touch.load.catDoubleTime;
         }

@@ -20,7 +20,7 @@ public class ChestViewLayer : MonoBehaviour
     private TouchTest touch;
     private ClickBtnResult click;
 
-    private string _intrduction = "观看视频可获取收益<美元";
+    private string _introduction = "观看视频可获取收益<美元";
 
     private int _moneyCount = 1000;
 
@@ -84,14 +84,14 @@ public class ChestViewLayer : MonoBehaviour
     {
         if (propsType.Equals(101)) //钻石
         {
-            touch.load.jewelCount = touch.load.jewelCount + (propsCount);
-            touch.load.saveDataInt("jewelCount", (touch.load.jewelCount));
+            touch.load.jewelCount = touch.load.jewelCount + propsCount;
+            touch.load.saveDataInt("jewelCount", touch.load.jewelCount);
             touch.JewelRefresh();
         }
         else if (propsType.Equals(103)) // 金缸
         {
-            touch.load.maxValue = (touch.load.maxValue) + (propsCount);
-            touch.load.saveData("maxValue", (float)(touch.load.maxValue));
+            touch.load.maxValue = touch.load.maxValue + propsCount;
+            touch.load.saveData("maxValue", (float)touch.load.maxValue);
             if (touch.load.maxValue <= 0)
             {
                 touch.maxLabel.text = "0";
@@ -103,27 +103,27 @@ public class ChestViewLayer : MonoBehaviour
         }
         else if (propsType.Equals(104)) // 自动辅助 选择球
         {
-            touch.load.greenCount = touch.load.greenCount + (propsCount);
-            touch.load.saveDataInt("greenCount", (touch.load.greenCount));
+            touch.load.greenCount = touch.load.greenCount + propsCount;
+            touch.load.saveDataInt("greenCount", touch.load.greenCount);
             click.dianText.text = "x " + touch.load.greenCount;
         }
 
         else if (propsType.Equals(105)) // 山竹炸弹
         {
-            touch.load.gunCount = touch.load.gunCount + (propsCount);
-            touch.load.saveDataInt("gunCount", (touch.load.gunCount));
+            touch.load.gunCount = touch.load.gunCount + propsCount;
+            touch.load.saveDataInt("gunCount", touch.load.gunCount);
 
             click.gunText.text = "x " + touch.load.gunCount;
         }
         else if (propsType.Equals(106)) // 红色炸弹
         {
-            touch.load.redCount = touch.load.redCount + (propsCount);
-            touch.load.saveDataInt("redCount", (touch.load.redCount));
+            touch.load.redCount = touch.load.redCount + propsCount;
+            touch.load.saveDataInt("redCount", touch.load.redCount);
             click.redText.text = "x " + touch.load.redCount;
         }
         else if (propsType.Equals(107)) // 橘猫球
         {
-            touch.load.catDoubleTime = touch.load.catDoubleTime + (propsCount);
+            touch.load.catDoubleTime = touch.load.catDoubleTime + propsCount;
             PlayerPrefs.SetInt("catDoubleTime", touch.load.catDoubleTime);
             click.doubleText.text = "x " + touch.load.catDoubleTime;
         }

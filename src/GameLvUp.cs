@@ -11,7 +11,7 @@ public class GameLvUp : MonoBehaviour {
     bool leftMove = true;
     bool rightMove = false;
     int js = 0;
-    System.Action m_taction;
+    System.Action m_action;
 
     void Start () {
 		
@@ -27,9 +27,9 @@ public class GameLvUp : MonoBehaviour {
         rightMove = false;
         js = 0;
     }
-    public void setActionObj(System.Action taction)
+    public void setActionObj(System.Action action)
     {
-        m_taction = taction;
+        m_action = action;
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ public class GameLvUp : MonoBehaviour {
                 rightMove = false;
                 lableObj.transform.GetComponent<Image>().color =new Color(1f, 1f, 1f, 0f);
                 // setActionObj must have been called before this point.
-                this.m_taction();
+                this.m_action();
             }
         }
 

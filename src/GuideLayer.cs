@@ -214,7 +214,7 @@ public class GuideLayer : MonoBehaviour {
 		// Incremented before logging, so the first event is "nextGuild_1".
 		newXuhao ++;
 		Debug.Log ("新手引导newXuhao="+newXuhao);
-		js002.logEvent ("nextGuild_"+(newXuhao));
+		js002.logEvent ("nextGuild_"+newXuhao);
 		Debug.Log ("新手引导type="+type);
 
 
@@ -444,23 +444,23 @@ public class GuideLayer : MonoBehaviour {
 				jsy = jsy + 0.5f;
 			}
 			if(point.IsActive()){
-				Vector3 vec3 = point.transform.localPosition;
-				point.transform.localPosition = new Vector3 (vec3.x, vec3.y-jsy, 0);
+				Vector3 pos = point.transform.localPosition;
+				point.transform.localPosition = new Vector3 (pos.x, pos.y-jsy, 0);
 			}else if (point8.IsActive ()) {
-				Vector3 vec3 = point8.transform.localPosition;
-				point8.transform.localPosition = new Vector3 (vec3.x, vec3.y-jsy, 0);
+				Vector3 pos = point8.transform.localPosition;
+				point8.transform.localPosition = new Vector3 (pos.x, pos.y-jsy, 0);
 			} else if (point13.IsActive ()) {
-				Vector3 vec3 = point13.transform.localPosition;
-				point13.transform.localPosition = new Vector3 (vec3.x, vec3.y-jsy, 0);
+				Vector3 pos = point13.transform.localPosition;
+				point13.transform.localPosition = new Vector3 (pos.x, pos.y-jsy, 0);
 			} else if (point14.IsActive ()) {
-				Vector3 vec3 = point14.transform.localPosition;
-				point14.transform.localPosition = new Vector3 (vec3.x, vec3.y-jsy, 0);
+				Vector3 pos = point14.transform.localPosition;
+				point14.transform.localPosition = new Vector3 (pos.x, pos.y-jsy, 0);
 			} else if (point16.IsActive ()) {
-				Vector3 vec3 = point16.transform.localPosition;
-				point16.transform.localPosition = new Vector3 (vec3.x, vec3.y-jsy, 0);
+				Vector3 pos = point16.transform.localPosition;
+				point16.transform.localPosition = new Vector3 (pos.x, pos.y-jsy, 0);
 			} else if (point17.IsActive ()) {
-				Vector3 vec3 = point17.transform.localPosition;
-				point17.transform.localPosition = new Vector3 (vec3.x, vec3.y-jsy, 0);
+				Vector3 pos = point17.transform.localPosition;
+				point17.transform.localPosition = new Vector3 (pos.x, pos.y-jsy, 0);
 			}
 		} 
 

@@ -26,16 +26,16 @@ public class LogoLayer : MonoBehaviour
     {
         Debug.Log("Update :" + asy);
         if (asy == null) { return; }
-        int temp = 0;
+        int target = 0;
         if (asy.progress < 0.9f)
         {
-            temp = (int)(asy.progress * 100);
+            target = (int)(asy.progress * 100);
         }
         else
         {
-            temp = 100;
+            target = 100;
         }
-        if (value < temp)
+        if (value < target)
         {
             value += 1;
         }
@@ -57,11 +57,11 @@ public class LogoLayer : MonoBehaviour
 
      void Trans()
     {
-        Color temp = nextgo.color;
+        Color color = nextgo.color;
         js++;
         if (js % 5 == 0)
         {
-            nextgo.color = temp;
+            nextgo.color = color;
             if (value > 2)
             {
                 go.gameObject.SetActive(true);

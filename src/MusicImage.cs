@@ -11,8 +11,8 @@ public class MusicImage : MonoBehaviour
     private float jsTime;
     ArrayList arrObj;
     ArrayList arrObj1;
-    ArrayList arrSpeed;
-    ArrayList arrPosition;
+    ArrayList arrAge;
+    ArrayList arrDrift;
     System.Random r;
     bool isCreate;
     int js;
@@ -20,8 +20,8 @@ public class MusicImage : MonoBehaviour
     {
         r = new System.Random((int)System.DateTime.Now.Ticks);
         arrObj = new ArrayList();
-        arrSpeed = new ArrayList();
-        arrPosition = new ArrayList();
+        arrAge = new ArrayList();
+        arrDrift = new ArrayList();
         arrObj1 = new ArrayList();
     }
 
@@ -42,7 +42,7 @@ public class MusicImage : MonoBehaviour
                 parentPos.x = parentPos.x + xUp - 1;
                 float yUp = r.Next(10, 90) / 30f;
                 parentPos.y = parentPos.y + yUp - 1;
-                GameObject childBg = (GameObject)(Object.Instantiate(musicBg, parentPos, Quaternion.identity));
+                GameObject childBg = Object.Instantiate(musicBg, parentPos, Quaternion.identity);
                 childBg.SetActive(true);
                 childBg.transform.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.6f);
                 childBg.transform.parent = transform;
@@ -52,15 +52,15 @@ public class MusicImage : MonoBehaviour
                 int rs = r.Next(1, 4);
                 if (rs == 1)
                 {
-                    image = (GameObject)(Object.Instantiate(musicImage1, parentPos, Quaternion.identity));
+                    image = Object.Instantiate(musicImage1, parentPos, Quaternion.identity);
                 }
                 else if (rs == 2)
                 {
-                    image = (GameObject)(Object.Instantiate(musicImage2, parentPos, Quaternion.identity));
+                    image = Object.Instantiate(musicImage2, parentPos, Quaternion.identity);
                 }
                 else if (rs == 3)
                 {
-                    image = (GameObject)(Object.Instantiate(musicImage3, parentPos, Quaternion.identity));
+                    image = Object.Instantiate(musicImage3, parentPos, Quaternion.identity);
                 }
                 rs = r.Next(0, 60);
                 rs = rs - 30;
@@ -75,16 +75,16 @@ public class MusicImage : MonoBehaviour
                 parentPos.x =  xUp-0.013f;
                 yUp = r.Next(40, 70) / 10000f;
                 parentPos.y = yUp;
-                arrPosition.Add(parentPos);
-                arrSpeed.Add(0);
+                arrDrift.Add(parentPos);
+                arrAge.Add(0);
             }
         }
         for (int i = 0; i < arrObj.Count; i++)
         {
-            GameObject bg = ((GameObject)(arrObj[i]));
-            Vector3 position = (Vector3)arrPosition[i];
-            bg.transform.position = new Vector3(bg.transform.position.x + position.x, bg.transform.position.y + position.y, bg.transform.position.z);
-            int speed = (int)arrSpeed[i];
+            GameObject bg = (GameObject)arrObj[i];
+            Vector3 drift = (Vector3)arrDrift[i];
+            bg.transform.position = new Vector3(bg.transform.position.x + drift.x, bg.transform.position.y + drift.y, bg.transform.position.z);
+            int age = (int)arrAge[i];
             Color c = bg.transform.GetComponent<SpriteRenderer>().color;
             if (!isCreate)
             {
@@ -92,17 +92,17 @@ public class MusicImage : MonoBehaviour
             }
             else
             {
-                if (c.a <= 1.8f && speed > 50)
+                if (c.a <= 1.8f && age > 50)
                     c.a -= 0.02f;
             }
 
 
             bg.transform.GetComponent<SpriteRenderer>().color = c;
-            GameObject bg1 = ((GameObject)(arrObj1[i]));
-            bg1.transform.position = new Vector3(bg1.transform.position.x + position.x, bg1.transform.position.y + position.y, 0);
-            arrSpeed[i] = speed + 1;
+            GameObject bg1 = (GameObject)arrObj1[i];
+            bg1.transform.position = new Vector3(bg1.transform.position.x + drift.x, bg1.transform.position.y + drift.y, 0);
+            arrAge[i] = age + 1;
 
-            if((isCreate&&speed>100&&c.a<=0)||(!isCreate&&c.a<=0))
+            if((isCreate&&age>100&&c.a<=0)||(!isCreate&&c.a<=0))
             {
                 removeObj(i);
                 i--;
@@ -124,12 +124,12 @@ public class MusicImage : MonoBehaviour
         if (arrObj.Count > 0)
         {
             
-            GameObject bg = ((GameObject)(arrObj[indx]));
-            GameObject image = ((GameObject)(arrObj1[indx]));
+            GameObject bg = (GameObject)arrObj[indx];
+            GameObject image = (GameObject)arrObj1[indx];
             arrObj.RemoveAt(indx);
             arrObj1.RemoveAt(indx);
-            arrPosition.RemoveAt(indx);
-            arrSpeed.RemoveAt(indx);
+            arrDrift.RemoveAt(indx);
+            arrAge.RemoveAt(indx);
             Destroy(bg);
             Destroy(image);
 

@@ -68,9 +68,9 @@ public class NewAction : MonoBehaviour
                     {
                         js += 4;
                     }
-                    Vector3 tempPos = transform.eulerAngles;
-                    tempPos.z = js;
-                    transform.eulerAngles = tempPos;
+                    Vector3 angles = transform.eulerAngles;
+                    angles.z = js;
+                    transform.eulerAngles = angles;
                 }
                 else
                 {

@@ -12,7 +12,7 @@ public class Off_LineLayer : MonoBehaviour
     public GameObject obj;
     private TouchTest touch;
     private int _Times;
-    private string _intrduction = "你可以获得离线收益<美元";
+    private string _introduction = "你可以获得离线收益<美元";
     private int _moneyCount=10;
     // Use this for initialization
     void Start()

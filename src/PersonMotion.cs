@@ -103,11 +103,11 @@ public class PersonMotion : MonoBehaviour {
             nextRun = 4;
         }
     }
-    public void shootState(System.Action taction)
+    public void shootState(System.Action action)
     {
         if (!unityArmature.animation.isPlaying || runState != 5)
         {
-            m_taction = taction;
+            m_action = action;
             unityArmature.animation.Play("shoot1", 1);
             runState = 5;
             unityArmature.AddDBEventListener("loopComplete", new ListenerDelegate<EventObject>(OnAnimationEventHandler));
@@ -117,14 +117,14 @@ public class PersonMotion : MonoBehaviour {
             nextRun = 5;
         }
     }
-    System.Action m_taction;
+    System.Action m_action;
     void OnAnimationEventHandler(string type, EventObject eventObject)
     {
         unityArmature.RemoveDBEventListener("loopComplete", new ListenerDelegate<EventObject>(OnAnimationEventHandler));
-        if (m_taction != null)
+        if (m_action != null)
         {
-            m_taction();
-            m_taction = null;
+            m_action();
+            m_action = null;
         }
         shoot2State();
     }

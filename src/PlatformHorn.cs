@@ -23,7 +23,7 @@ public class PlatformHorn : MonoBehaviour {
 	/// Alpha of the child copies during a pulse. A new pulse sets it to 0.5, and it drops by 0.04
 	/// each frame for as long as it is still non-negative.
 	/// </summary>
-	private float childColor;
+	private float childAlpha;
 	//四个角灯
 	public GameObject horn1;
 	//左下
@@ -212,21 +212,21 @@ public class PlatformHorn : MonoBehaviour {
 				// and scale 1.
 				if (parentScale > 1.1) {
 					parentScale = 1.0f;
-					childColor = 0.5f;
+					childAlpha = 0.5f;
 					childScale = 1.0f;
 				}
 				// The alpha is tested before it is lowered, so the copies are drawn at 0.46, 0.42
 				// and so on down to about -0.02. That gives roughly 13 frames in which the copy's
 				// scale climbs from 1.1 to about 2.3 as it fades.
-				if (childColor >= 0f) {
+				if (childAlpha >= 0f) {
 					
-					childColor -= 0.04f;
-					platformHornChild1.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childColor);
-					platformHornChild2.transform.GetComponent<SpriteRenderer>().color =  new Color(1.0f, 1.0f,1.0f, childColor);
+					childAlpha -= 0.04f;
+					platformHornChild1.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childAlpha);
+					platformHornChild2.transform.GetComponent<SpriteRenderer>().color =  new Color(1.0f, 1.0f,1.0f, childAlpha);
 
-					hornChild1.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childColor);
-					hornChild2.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childColor);
-					hornChild3.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childColor);
+					hornChild1.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childAlpha);
+					hornChild2.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childAlpha);
+					hornChild3.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childAlpha);
 
 
 					childScale += 0.1f;
@@ -254,18 +254,18 @@ public class PlatformHorn : MonoBehaviour {
 				horn3.transform.localScale = new Vector3 (parentScale, parentScale, 1.0f);
 				if (parentScale > 1.1) {
 					parentScale = 1.0f;
-					childColor = 0.5f;
+					childAlpha = 0.5f;
 					childScale = 1.0f;
 				}
-				if (childColor >= 0f) {
+				if (childAlpha >= 0f) {
 
-					childColor -= 0.04f;
-					platformHornChild1.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childColor);
-					platformHornChild2.transform.GetComponent<SpriteRenderer>().color =  new Color(1.0f, 1.0f,1.0f, childColor);
+					childAlpha -= 0.04f;
+					platformHornChild1.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childAlpha);
+					platformHornChild2.transform.GetComponent<SpriteRenderer>().color =  new Color(1.0f, 1.0f,1.0f, childAlpha);
 
-					hornChild1.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childColor);
-					hornChild2.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childColor);
-					hornChild3.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childColor);
+					hornChild1.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childAlpha);
+					hornChild2.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childAlpha);
+					hornChild3.transform.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f,1.0f, childAlpha);
 
 
 					childScale += 0.1f;
@@ -282,24 +282,24 @@ public class PlatformHorn : MonoBehaviour {
 				// Sinking phase: the object moves down 0.05 per frame in local space and switches
 				// to rising once y is below -0.1. Starting from y = 0 this takes about three
 				// frames.
-				Vector3 rp = transform.localPosition;
-				if (rp.y < -0.1f) {
+				Vector3 localPos = transform.localPosition;
+				if (localPos.y < -0.1f) {
 					downState = 2;
 				} else {
-					transform.localPosition = new Vector3 (rp.x, rp.y - 0.05f, rp.z);
+					transform.localPosition = new Vector3 (localPos.x, localPos.y - 0.05f, localPos.z);
 				}
 			}
 			// This test comes after the sinking block in the same frame, so the frame that
 			// switches to state 2 already takes the first upward step.
 			if (downState == 2) {
-				Vector3 rp = transform.localPosition;
-				if (rp.y >= 0) {
+				Vector3 localPos = transform.localPosition;
+				if (localPos.y >= 0) {
 					downState = 0;
 					// On arrival both x and y are forced to 0, so the dip also clears any
 					// horizontal offset the object had.
-					transform.localPosition = new Vector3 (0.0f, 0, rp.z);
+					transform.localPosition = new Vector3 (0.0f, 0, localPos.z);
 				} else {
-					transform.localPosition = new Vector3 (rp.x, rp.y + 0.05f, rp.z);
+					transform.localPosition = new Vector3 (localPos.x, localPos.y + 0.05f, localPos.z);
 				}
 			}
 			//掉落灯光

@@ -173,55 +173,55 @@ public class RotaLayer : MonoBehaviour
         int steps = touch.newGuideObj.getNewGuideSteps();
         if (isrun)
         {
-            Vector3 temp = rota.transform.eulerAngles;
-            if (temp.z >= 360)
-                temp.z = 0;
-            temp.z = temp.z + 10;
-            rota.transform.eulerAngles = temp;
+            Vector3 angles = rota.transform.eulerAngles;
+            if (angles.z >= 360)
+                angles.z = 0;
+            angles.z = angles.z + 10;
+            rota.transform.eulerAngles = angles;
         }
         else if (!isStop)
         {
-            Vector3 temp = rota.transform.eulerAngles;
+            Vector3 angles = rota.transform.eulerAngles;
             // Steps of 10, 8, 6, 4, 2 and 1 degrees over 9, 12, 15, 12, 12 and 12 frames add
             // 90+96+90+48+24+12 = 360. After 72 frames the wheel is back on the target it started
             // from.
             if (js < 9)
             {
-                temp.z += 10;
+                angles.z += 10;
             }
             else if (js < 21)
             {
-                temp.z += 8;
+                angles.z += 8;
             }
             else if (js < 36)
             {
-                temp.z += 6;
+                angles.z += 6;
             }
             else if (js < 48)
             {
-                temp.z += 4;
+                angles.z += 4;
             }
             else if (js < 60)
             {
-                temp.z += 2;
+                angles.z += 2;
             }
             else if (js < 72)
             {
-                temp.z += 1;
+                angles.z += 1;
             }
             js++;
-            if (temp.z >= 360)
+            if (angles.z >= 360)
             {
-                temp.z = temp.z - 360;
+                angles.z = angles.z - 360;
             }
             // Rounding lets a float such as 111.9998 match the integer target. Setting isStop
             // leaves this branch, so the reward is granted once.
-            if (Mathf.RoundToInt(temp.z) == getAngles.z)
+            if (Mathf.RoundToInt(angles.z) == getAngles.z)
             {
                 isStop = true;
                 wardSuc();
             }
-            rota.transform.eulerAngles = temp;
+            rota.transform.eulerAngles = angles;
         }
         // The close button is visible only from tutorial step 10 on, and this is rechecked every
         // frame.
@@ -242,11 +242,11 @@ public class RotaLayer : MonoBehaviour
     public void wardSuc()
     {
         float angleZ = rota.transform.localEulerAngles.z;
-        GameObject guild = GameObject.Find("Canvas");
-        GameObject btn = guild.transform.Find("Btn").gameObject;
+        GameObject canvas = GameObject.Find("Canvas");
+        GameObject btn = canvas.transform.Find("Btn").gameObject;
         GameObject chestGame3 = btn.transform.Find("ChestGame3").gameObject;
         chestGame3.SetActive(true);
-        System.Action type = delegate ()
+        System.Action action = delegate ()
         {
         };
         int steps = touch.newGuideObj.getNewGuideSteps();
@@ -257,49 +257,49 @@ public class RotaLayer : MonoBehaviour
         Debug.Log("抽奖的角度=" + angleZ);
         if (angleZ < 45)
         {
-            chestGame3.GetComponent<ChestView1Layer>().setItem(103, 3000, type);
+            chestGame3.GetComponent<ChestView1Layer>().setItem(103, 3000, action);
             touch.load.maxValue += 3000;
             touch.load.saveData("maxValue", (float)touch.load.maxValue);
             touch.maxLabel.text = ToolTest.HumanReadableFilesize(touch.load.maxValue).ToString();
         }
         else if (angleZ < 90)
         {
-            chestGame3.GetComponent<ChestView1Layer>().setItem(104, 1, type);
+            chestGame3.GetComponent<ChestView1Layer>().setItem(104, 1, action);
             touch.load.greenCount++;
             touch.load.saveDataInt("greenCount", touch.load.greenCount);
             click.dianText.text = "x " + touch.load.greenCount.ToString();
         }
         else if (angleZ < 135)
         {
-            chestGame3.GetComponent<ChestView1Layer>().setItem(105, 1, type);
+            chestGame3.GetComponent<ChestView1Layer>().setItem(105, 1, action);
             touch.load.gunCount++;
             touch.load.saveDataInt("gunCount", touch.load.gunCount);
             click.gunText.text = "x " + touch.load.gunCount.ToString();
         }
         else if (angleZ < 180)
         {
-            chestGame3.GetComponent<ChestView1Layer>().setItem(106, 1, type);
+            chestGame3.GetComponent<ChestView1Layer>().setItem(106, 1, action);
             touch.load.redCount++;
             touch.load.saveDataInt("redCount", touch.load.redCount);
             click.redText.text = "x " + touch.load.redCount.ToString();
         }
         else if (angleZ < 225)
         {
-            chestGame3.GetComponent<ChestView1Layer>().setItem(107, 1, type);
+            chestGame3.GetComponent<ChestView1Layer>().setItem(107, 1, action);
             touch.load.catDoubleTime += 1;
             PlayerPrefs.SetInt("catDoubleTime", touch.load.catDoubleTime);
             click.doubleText.text = "x " + touch.load.catDoubleTime;
         }
         else if (angleZ < 270)
         {
-            chestGame3.GetComponent<ChestView1Layer>().setItem(101, 20, type);
+            chestGame3.GetComponent<ChestView1Layer>().setItem(101, 20, action);
             touch.load.jewelCount += 20;
             touch.load.saveDataInt("jewelCount", touch.load.jewelCount);
             touch.JewelRefresh();
         }
         else if (angleZ < 315)
         {
-            chestGame3.GetComponent<ChestView1Layer>().setItem(101, 50, type);
+            chestGame3.GetComponent<ChestView1Layer>().setItem(101, 50, action);
             touch.load.jewelCount += 50;
             touch.load.saveDataInt("jewelCount", touch.load.jewelCount);
             touch.JewelRefresh();

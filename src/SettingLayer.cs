@@ -78,15 +78,11 @@ public class SettingLayer : MonoBehaviour
     {
         if (type == 1)
         {
-            int state = PlayerPrefs.GetInt("yinxiao");
-
-            return state;
+            return PlayerPrefs.GetInt("yinxiao");
         }
         if (type == 2)
         {
-            int state = PlayerPrefs.GetInt("yinyue");
-
-            return state;
+            return PlayerPrefs.GetInt("yinyue");
 
         }
         return 1;

@@ -50,7 +50,7 @@ public class SignLayer : MonoBehaviour {
         Claim.onClick.AddListener(() =>
         {
             Claim.interactable = false;
-            GetPorps();
+            GetProps();
             int step = touch.newGuideObj.getNewGuideSteps();
             if (step == 17)
             {
@@ -71,29 +71,29 @@ public class SignLayer : MonoBehaviour {
         }
         else
         {
-            string[] currentDay = data.Split(':');
-            int gameDataCurrentYear = int.Parse(currentDay[0]);
-            int gameDataCurrentMonth = int.Parse(currentDay[1]);
-            int gameDataCurrentDay = int.Parse(currentDay[2]);
+            string[] todayParts = data.Split(':');
+            int todayYear = int.Parse(todayParts[0]);
+            int todayMonth = int.Parse(todayParts[1]);
+            int todayDay = int.Parse(todayParts[2]);
 
-            string[] dataDay = gData.Split(':');
-            int currentYear = int.Parse(dataDay[0]);
-            int currentMonth = int.Parse(dataDay[1]);
-            int currentDay1 = int.Parse(dataDay[2]);
+            string[] signedParts = gData.Split(':');
+            int signedYear = int.Parse(signedParts[0]);
+            int signedMonth = int.Parse(signedParts[1]);
+            int signedDay = int.Parse(signedParts[2]);
 
-            if (gameDataCurrentYear > currentYear)
+            if (todayYear > signedYear)
             {
                 isSuc = true;
             }
-            else if (gameDataCurrentYear == currentYear)
+            else if (todayYear == signedYear)
             {
-                if (gameDataCurrentMonth > currentMonth)
+                if (todayMonth > signedMonth)
                 {
                     isSuc = true;
                 }
-                else if (gameDataCurrentMonth == currentMonth)
+                else if (todayMonth == signedMonth)
                 {
-                    if (gameDataCurrentDay > currentDay1)
+                    if (todayDay > signedDay)
                     {
                         isSuc = true;
                     }
@@ -105,7 +105,7 @@ public class SignLayer : MonoBehaviour {
 
     private void RunLogo() {
         obj.SetActive(true);
-        sign = ((int)GetData(1));
+        sign = (int)GetData(1);
         money = GetData(2);
         jewel =(int) GetData(3);
 
@@ -231,7 +231,7 @@ public class SignLayer : MonoBehaviour {
     }
 
 
-    private void GetPorps() {
+    private void GetProps() {
         touch.IsShowNew = false;
         touch.GoonRun();
         GameObject canvasObj = GameObject.Find("Canvas");

@@ -7,7 +7,7 @@ public class StartBoos : MonoBehaviour {
     bool leftMove = true;
     bool rightMove = false;
     int js = 0;
-    System.Action m_taction;
+    System.Action m_action;
     // Use this for initialization
     void Start () {
 
@@ -23,8 +23,8 @@ public class StartBoos : MonoBehaviour {
         rightMove = false;
         js = 0;
     }
-    public void setActionObj(System.Action taction) {
-        m_taction = taction;
+    public void setActionObj(System.Action action) {
+        m_action = action;
     }
 
     // Update is called once per frame
@@ -55,7 +55,7 @@ public class StartBoos : MonoBehaviour {
                 leftMove = true;
                 rightMove = false;
                 lableObj.transform.GetComponent<Image>().color = new Color(1, 1, 1, 0);
-                m_taction();
+                m_action();
             }
         }
     }

@@ -402,9 +402,9 @@ public class TouchTest : MonoBehaviour {
         back6.clip = null;
     }
 
-    public void CloseYinYue(bool isClose)
+    public void CloseYinYue(bool isOn)
     {
-        if (isClose)
+        if (isOn)
         {
             back1.volume = 1;
             back2.volume = 1;

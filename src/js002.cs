@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class js002 : MonoBehaviour {
 	public static int videojs = 0;
-    public static void logEvent(string stt)
+    public static void logEvent(string eventName)
     {
-        Debug.LogError("js002::logEvent:"+stt);
+        Debug.LogError("js002::logEvent:"+eventName);
         if(Application.platform == RuntimePlatform.Android)
         {  Debug.LogError("js002::logEvent");
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-            AndroidJavaObject t = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            t.Call("logEvent",stt);                    
+            AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call("logEvent",eventName);                    
         }
     }
 	public static void showVideo()
@@ -25,8 +25,8 @@ public class js002 : MonoBehaviour {
 		if(Application.platform == RuntimePlatform.Android)
 		{  Debug.LogError("js002::showVideo");
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-			AndroidJavaObject t = jc.GetStatic<AndroidJavaObject>("currentActivity");
-			t.Call("showVideo");                    
+			AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			activity.Call("showVideo");                    
 		}
 	}
 	public static void showVideoGetItem()
@@ -43,8 +43,8 @@ public class js002 : MonoBehaviour {
 		if(Application.platform == RuntimePlatform.Android)
 		{  Debug.LogError("js002::showVideoGetItem");
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-			AndroidJavaObject t = jc.GetStatic<AndroidJavaObject>("currentActivity");
-			t.Call("showVideoGetItem");                    
+			AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			activity.Call("showVideoGetItem");                    
 		}else {
 			GameObject BtnObj = canvasObj.transform.Find ("Btn").gameObject;
 			GameObject ChestItem = BtnObj.transform.Find ("ChestGame3").gameObject;
@@ -66,8 +66,8 @@ public class js002 : MonoBehaviour {
 		if(Application.platform == RuntimePlatform.Android)
 		{  Debug.LogError("js002::exit");
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-            AndroidJavaObject t = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            t.Call("exitGame");                    
+            AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call("exitGame");                    
 		}
 	}
 	// Update is called once per frame

@@ -5,7 +5,7 @@ public class lightingLayer : MonoBehaviour
     public float spotlightSpeed = 2f;
     public bool isState = true;
     public bool leftright = true;
-    private float js=0;
+    private float angle=0;
     private System.Random random;
     private bool state=true;
     private bool homing = true;
@@ -21,56 +21,56 @@ public class lightingLayer : MonoBehaviour
         if (isState)
         {
             homing = true;
-            if (js > 77.05)
+            if (angle > 77.05)
             {
                 state = false;
             }
-            else if (js < 1)
+            else if (angle < 1)
             {
                 state = true;
             }
             if (state)
             {
-                js += spotlightSpeed * 0.5f;
+                angle += spotlightSpeed * 0.5f;
             }
             else
             {
-                js -= spotlightSpeed * 0.5f;
+                angle -= spotlightSpeed * 0.5f;
             }
             if (leftright)
             {
-                transform.rotation = Quaternion.Euler(0, 0, js);
+                transform.rotation = Quaternion.Euler(0, 0, angle);
             }
             else
             {
-                transform.rotation = Quaternion.Euler(0, 0, -js);
+                transform.rotation = Quaternion.Euler(0, 0, -angle);
             }
         }else if(homing)
         {
-            if (js > 77.05)
+            if (angle > 77.05)
             {
                 state = false;
             }
-            else if (js <= 0)
+            else if (angle <= 0)
             {
                 state = true;
                 homing = false;
             }
             if (state)
             {
-                js += spotlightSpeed*0.5f;
+                angle += spotlightSpeed*0.5f;
             }
             else
             {
-                js -= spotlightSpeed * 0.5f;
+                angle -= spotlightSpeed * 0.5f;
             }
             if (leftright)
             {
-                transform.rotation = Quaternion.Euler(0, 0, js);
+                transform.rotation = Quaternion.Euler(0, 0, angle);
             }
             else
             {
-                transform.rotation = Quaternion.Euler(0, 0, -js);
+                transform.rotation = Quaternion.Euler(0, 0, -angle);
             }
         }
     }

@@ -27,14 +27,14 @@ public class musicController : MonoBehaviour {
     private int js = 0;
     private ArrayList arrObj;
     private ArrayList arrObj1;
-    private ArrayList arrSpeed;
-    private ArrayList arrPosition;
+    private ArrayList arrAge;
+    private ArrayList arrDrift;
     // Use this for initialization
     void Start () {
         r = new System.Random((int)DateTime.Now.Ticks);
         arrObj = new ArrayList();
-        arrSpeed = new ArrayList();
-        arrPosition = new ArrayList();
+        arrAge = new ArrayList();
+        arrDrift = new ArrayList();
         arrObj1 = new ArrayList();
     }
 	
@@ -57,7 +57,7 @@ public class musicController : MonoBehaviour {
                 tVct.x += w - 1;
                 float h = r.Next(10,90)/30f;
                 tVct.y += h - 1;
-                GameObject tBg = UnityEngine.Object.Instantiate(musicBg,tVct,Quaternion.identity) as GameObject;
+                GameObject tBg = UnityEngine.Object.Instantiate(musicBg,tVct,Quaternion.identity);
                 tBg.SetActive(true);
                 tBg.transform.GetComponent<SpriteRenderer>().color = new Color(1,1,1,0.8f);
                 tBg.transform.parent = transform;
@@ -104,40 +104,40 @@ public class musicController : MonoBehaviour {
                 
                 h = r.Next(40, 70)/10000f;
                 tVct.y = h;
-                arrPosition.Add(tVct);
-                arrSpeed.Add(0);
+                arrDrift.Add(tVct);
+                arrAge.Add(0);
             }
         }
         for (int i = 0; i < arrObj.Count; i++) {
             GameObject tBg = (GameObject)arrObj[i];
-            Vector3 tVct = (Vector3)(arrPosition[i]);
-            tBg.transform.position = new Vector3(tBg.transform.position.x + tVct.x, tBg.transform.position.y + tVct.y, tBg.transform.position.z);
-            int speed = (int)(arrSpeed[i]);
-            Color temp = tBg.transform.GetComponent<SpriteRenderer>().color;
+            Vector3 drift = (Vector3)arrDrift[i];
+            tBg.transform.position = new Vector3(tBg.transform.position.x + drift.x, tBg.transform.position.y + drift.y, tBg.transform.position.z);
+            int age = (int)arrAge[i];
+            Color color = tBg.transform.GetComponent<SpriteRenderer>().color;
             if (isCreate == false){
                 // Starting from alpha 0.8, losing 0.03 per frame clears a note in about 27 frames.
-                temp.a -= 0.03f;
+                color.a -= 0.03f;
             }else{
                 // While adding, a note keeps its alpha for its first 21 frames, then loses 0.02
                 // per frame and reaches zero about 40 frames later.
-                if (temp.a <= 1.8f && speed > 20)
+                if (color.a <= 1.8f && age > 20)
                 {
-                    temp.a -= 0.02f;
+                    color.a -= 0.02f;
                 }
                 
             }
-            tBg.transform.GetComponent<SpriteRenderer>().color = temp;
+            tBg.transform.GetComponent<SpriteRenderer>().color = color;
 
             GameObject tBg1 = (GameObject)arrObj1[i];
             // The note's alpha is twice the background's, so it stays more opaque than its
             // backdrop and both reach zero on the same frame.
-            tBg1.transform.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, temp.a*2f);
+            tBg1.transform.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, color.a*2f);
 
-            arrSpeed[i] = speed + 1;
+            arrAge[i] = age + 1;
 
             // While adding, a note is kept until it is over 100 frames old, even after its alpha
             // has reached zero.
-            if ((isCreate == true && speed > 100 && temp.a <= 0f) || (isCreate == false && temp.a <= 0f))
+            if ((isCreate == true && age > 100 && color.a <= 0f) || (isCreate == false && color.a <= 0f))
             {
                 removeObj(i);
                 i--;
@@ -166,8 +166,8 @@ public class musicController : MonoBehaviour {
             GameObject objs1 = (GameObject)arrObj1[indx];
             arrObj.RemoveAt(indx);
             arrObj1.RemoveAt(indx);
-            arrPosition.RemoveAt(indx);
-            arrSpeed.RemoveAt(indx);
+            arrDrift.RemoveAt(indx);
+            arrAge.RemoveAt(indx);
             UnityEngine.Object.Destroy(objs);
             UnityEngine.Object.Destroy(objs1);
         }

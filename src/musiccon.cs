@@ -24,12 +24,12 @@ public class musiccon : MonoBehaviour
         {
             back.volume = 0;
         }
-        int rs = r.Next(1, 4);
-        if (rs == 1)
+        int track = r.Next(1, 4);
+        if (track == 1)
         {
             back.clip = music1;
         }
-        else if (rs == 2)
+        else if (track == 2)
         {
             back.clip = music2;
         }
@@ -72,9 +72,9 @@ public class musiccon : MonoBehaviour
         yield return new WaitForSeconds(time);
         callback();
     }
-    public void CloseYinYue(bool isClose)
+    public void CloseYinYue(bool isOn)
     {
-        if(isClose)
+        if(isOn)
         {
             back.volume = 0.5f;
         }
@@ -83,7 +83,7 @@ public class musiccon : MonoBehaviour
             back.volume = 0;
         }
     }
-    public void CloseYinXiao(bool isClose)
+    public void CloseYinXiao(bool isOn)
     {
 
     }
