@@ -23,7 +23,7 @@ public class AchieveLayer : MonoBehaviour {
 	private int achieveLv;
 	private int nowCount;
 	private float maxCount;
-	private int rewartCount;
+	private int rewardCount;
 	private string[] sValue;
 	private string[] sJewel;
 	private TouchTest touch;
@@ -70,12 +70,12 @@ public class AchieveLayer : MonoBehaviour {
 		else if(achieveLv < sValue.Length)
 		{
 			maxCount = float.Parse(sValue[achieveLv]);
-			rewartCount = int.Parse(sJewel[achieveLv]);
+			rewardCount = int.Parse(sJewel[achieveLv]);
 
 			_nameText.text = nameValue;
-			_introduceText.text = introduceValue.Replace("<",ToolTest.HumanReadableFilesize(maxCount)) + "";
+			_introduceText.text = introduceValue.Replace("<",ToolTest.HumanReadableFilesize(maxCount));
 			_barText.text = ToolTest.HumanReadableFilesize(nowCount) + "/" + ToolTest.HumanReadableFilesize(maxCount);
-			_rewartText.text = "Reward "+ rewartCount.ToString ();
+			_rewartText.text = "Reward "+ rewardCount.ToString ();
 			_bar.size = nowCount / maxCount;
 			//5个星星等级判断,可领取，本等级显示等级减1，不可领取，本等级显示等级
 			for (int i = 1; i < star.Length + 1; i++) {
@@ -100,25 +100,24 @@ public class AchieveLayer : MonoBehaviour {
 	{
 		if(type == 1)//返回等级
 		{
-			int key = touch.load.getDataInt ("achieveLv" + Type.ToString ());
-			if (key < 0) {
-				key = 0;
+			int level = touch.load.getDataInt ("achieveLv" + Type.ToString ());
+			if (level < 0) {
+				level = 0;
 				SetSave (0);
 			}
-			return key;
+			return level;
 		}
 		else if(type == 2)//返回是否已达到最大级,10为true
 		{
-			int key1 = touch.load.getDataInt ("achieveFinal" + Type.ToString());
-			return key1;
+			return touch.load.getDataInt ("achieveFinal" + Type.ToString());
 		}
 		else if(type == 3)//返回当前数量
 		{
-			int key2 = touch.load.getDataInt ("achieveCount" + Type.ToString ());
-			if (key2 < 0) {
-				key2 = 0;
+			int count = touch.load.getDataInt ("achieveCount" + Type.ToString ());
+			if (count < 0) {
+				count = 0;
 			}
-			return key2;
+			return count;
 		}
 		return 1;
 	}
@@ -135,8 +134,8 @@ public class AchieveLayer : MonoBehaviour {
 		js002.logEvent ("Achieve_"+Type);
 		//领取，等级加1
 		click.CheshGame3.SetActive(true);
-		click.CheshGame3.GetComponent<ChestView1Layer>().setItem(101,rewartCount,null);
-		touch.load.jewelCount = touch.load.jewelCount + rewartCount;
+		click.CheshGame3.GetComponent<ChestView1Layer>().setItem(101,rewardCount,null);
+		touch.load.jewelCount = touch.load.jewelCount + rewardCount;
 		touch.load.saveDataInt ("jewelCount", touch.load.jewelCount);
 		touch.JewelRefresh ();
 		

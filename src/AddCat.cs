@@ -8,7 +8,7 @@ using UnityEngine;
 public class AddCat : MonoBehaviour
 {
     #region  成员变量
-    TouchTest tocuh;
+    TouchTest touch;
     public bool IsShow;
     int initTiem = 0;
 
@@ -18,7 +18,7 @@ public class AddCat : MonoBehaviour
 
     void Start()
     {
-        tocuh = GameObject.Find("Canvas").GetComponent<TouchTest>();
+        touch = GameObject.Find("Canvas").GetComponent<TouchTest>();
 
     }
 

@@ -558,13 +558,13 @@ public class ClickBtnResult : MonoBehaviour
 		string introduui = string.Empty;
 		if (type == 0) {
 			price = double.Parse(upgrade.NumberofBillsMoeny);
-			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.NumberofBillsNum)).ToString());
+			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.NumberofBillsNum)));
 		} else if (type == 1) {
 			price = double.Parse(upgrade.BillsDenominationMoney);
-			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.BillsDenominationNum)).ToString());
+			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.BillsDenominationNum)));
 		} else if (type == 2) {
 			price = double.Parse(upgrade.CriticalMoney);
-			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.CriticalNum)).ToString());
+			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.CriticalNum)));
 			if (upgrade.CriticalOdds.Equals ("-1")) {
 				introduui = introduui.Replace (">", "2");
 			} else {
@@ -572,10 +572,10 @@ public class ClickBtnResult : MonoBehaviour
 			}
 		} else if (type == 3) {
 			price = double.Parse(upgrade.HeadwearMoney);
-			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.HeadwearNum)).ToString());
+			introduui = introduce.Replace("<",ToolTest.HumanReadableFilesize(double.Parse(upgrade.HeadwearNum)));
 		} 
 
-		priceNum.text = ToolTest.HumanReadableFilesize(price).ToString();
+		priceNum.text = ToolTest.HumanReadableFilesize(price);
 		props.text = introduui;
 		ButtonInfo info=buy.GetComponent<ButtonInfo> ();
 		info.id = type;

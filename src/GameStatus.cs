@@ -40,7 +40,7 @@ public class GameStatus{
 	public void AddValue(double value,Text tex){
 		maxValue += value;
 		tex.gameObject.SetActive (true);
-		tex.text = ToolTest.HumanReadableFilesize (maxValue).ToString();
+		tex.text = ToolTest.HumanReadableFilesize (maxValue);
 		// Saving as float rounds the value: 123456789 is stored as 123456792.
 		saveData ("maxValue",(float)maxValue);
 	}
@@ -55,7 +55,7 @@ public class GameStatus{
 				tex.gameObject.SetActive (true);
 				tex.text = "0";
 			} else {
-				tex.text = ToolTest.HumanReadableFilesize (maxValue).ToString ();
+				tex.text = ToolTest.HumanReadableFilesize (maxValue);
 			}
 		} else if (name.Equals ("nowLevel")) {
 			tex.text = nowLevel.ToString();
@@ -134,14 +134,14 @@ public class GameStatus{
 	/// Clamps the running total to 0..999: stored 995 + 10 saves 999, and 3 - 5 saves 0.
 	/// </summary>
 	public void saveRotoCount(int count){
-		int numm = PlayerPrefs.GetInt ("rotoCount")+count;
-		if (numm >999) {
-			numm = 999;
-		} else if (numm < 0) {
-			numm = 0;
+		int total = PlayerPrefs.GetInt ("rotoCount")+count;
+		if (total >999) {
+			total = 999;
+		} else if (total < 0) {
+			total = 0;
 		}
 
-		PlayerPrefs.SetInt ("rotoCount", numm);
+		PlayerPrefs.SetInt ("rotoCount", total);
 	}
 }
 

@@ -64,28 +64,28 @@ public class LoadJson : MonoBehaviour
 
     }
 
-    public GameStatusAll LoadJsonFromFilePass(string path = "")
+    public GameStatusAll LoadJsonFromFilePass(string json = "")
     {
         if (pobj == null)
         {
             // The argument is parsed as JSON text, not opened as a file path.
-            pobj = JsonUtility.FromJson<GameStatusAll>(path);
+            pobj = JsonUtility.FromJson<GameStatusAll>(json);
         }
 
         return pobj;
 
     }
 
-    public GameStatusArr LoadJsonFromFileArrUpgrade(string path = "")
+    public GameStatusArr LoadJsonFromFileArrUpgrade(string json = "")
     {
         if (poba == null)
         {
-            Debug.Log("poba.arrUpgrade[0].CriticalMoney" + path);
+            Debug.Log("poba.arrUpgrade[0].CriticalMoney" + json);
             // An empty string leaves poba null and returns null, so a later call with real JSON
             // can still load the table.
-            if (path != string.Empty)
+            if (json != string.Empty)
             {
-                poba = JsonUtility.FromJson<GameStatusArr>(path);
+                poba = JsonUtility.FromJson<GameStatusArr>(json);
 
                 // The loops below only log five columns of every upgrade row, one column per pass;
                 // they do not change poba.
@@ -125,11 +125,11 @@ public class LoadJson : MonoBehaviour
 
     }
 
-    public GameStatusArrName LoadJsonFromFileArrUpgradeName(string path = "")
+    public GameStatusArrName LoadJsonFromFileArrUpgradeName(string json = "")
     {
         if (pobn == null)
         {
-            pobn = JsonUtility.FromJson<GameStatusArrName>(path);
+            pobn = JsonUtility.FromJson<GameStatusArrName>(json);
             Debug.Log("poba.arrUpgradeName[0].CriticalMoney" + pobn.ArrUpgradeName.Length);
         }
         else
@@ -141,11 +141,11 @@ public class LoadJson : MonoBehaviour
 
     }
 
-    public GameStatusShop LoadJsonFromFileShop(string path = "")
+    public GameStatusShop LoadJsonFromFileShop(string json = "")
     {
         if (pobshop == null)
         {
-            pobshop = JsonUtility.FromJson<GameStatusShop>(path);
+            pobshop = JsonUtility.FromJson<GameStatusShop>(json);
 
             Debug.Log("poba.arrUpgrade[0].CriticalMoney" + pobshop.Shop.Length);
 
@@ -160,11 +160,11 @@ public class LoadJson : MonoBehaviour
 
     }
 
-    public GameStatusAchieve LoadJsonFromFileAchieve(string path = "")
+    public GameStatusAchieve LoadJsonFromFileAchieve(string json = "")
     {
         if (pobaChieve == null)
         {
-            pobaChieve = JsonUtility.FromJson<GameStatusAchieve>(path);
+            pobaChieve = JsonUtility.FromJson<GameStatusAchieve>(json);
         }
         else
         {
@@ -175,13 +175,13 @@ public class LoadJson : MonoBehaviour
 
     }
 
-    public GameStatusBoxArard LoadJsonFromFileBox(string path = "")
+    public GameStatusBoxArard LoadJsonFromFileBox(string json = "")
     {
         if (pobaBox == null)
         {
             // Same first-call-wins caching as the other loaders; the parsed table stays in pobaBox
             // for every later caller.
-            pobaBox = JsonUtility.FromJson<GameStatusBoxArard>(path);
+            pobaBox = JsonUtility.FromJson<GameStatusBoxArard>(json);
 
         }
         return pobaBox;

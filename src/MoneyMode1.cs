@@ -128,8 +128,8 @@ public class MoneyMode1 : MonoBehaviour
     void PlayerAttackS()
     {
         // r.Next(3, 7) returns 3 to 6, the number of notes launched this round.
-        int homeIndex = r.Next(3, 7);
-        for (int b = 0; b < homeIndex; b++)
+        int noteCount = r.Next(3, 7);
+        for (int b = 0; b < noteCount; b++)
         {
             StartCoroutine(addMoneyMode1());
         }
@@ -147,16 +147,16 @@ public class MoneyMode1 : MonoBehaviour
         GameObject prefabInstance;
         if (index == 1)
         {
-            prefabInstance = Instantiate(brick1, container.transform.position, Quaternion.identity) as GameObject;
+            prefabInstance = Instantiate(brick1, container.transform.position, Quaternion.identity);
 
         }
         else if (index == 2)
         {
-            prefabInstance = Instantiate(brick2, container.transform.position, Quaternion.identity) as GameObject;
+            prefabInstance = Instantiate(brick2, container.transform.position, Quaternion.identity);
         }
         else
         {
-            prefabInstance = Instantiate(brick3, container.transform.position, Quaternion.identity) as GameObject;
+            prefabInstance = Instantiate(brick3, container.transform.position, Quaternion.identity);
         }
 
         prefabInstance.transform.localPosition = container.transform.position;
@@ -173,14 +173,14 @@ public class MoneyMode1 : MonoBehaviour
 
         arrBei.Add(new Vector3(1f, 0, 0f));
 
-        int varFt = r.Next(1, 3);
+        int noteType = r.Next(1, 3);
         int direction = r.Next(1, widthValue);
         int speed = r.Next(1, 10);
         int size = r.Next(1, 20);
 
-        if (varFt == 1)
+        if (noteType == 1)
         {
-            arrType.Add(varFt);
+            arrType.Add(noteType);
             float angles = r.Next(1, 180);
             Vector3 vector = new Vector3(-angles, 0, 0f);
             prefabInstance.transform.eulerAngles = vector;
@@ -191,9 +191,9 @@ public class MoneyMode1 : MonoBehaviour
             Vector3 force = new Vector3(-(widthValue / 2) + direction, -40 + speed, -40 + size);
             arrForce.Add(force);
         }
-        else if (varFt == 2)
+        else if (noteType == 2)
         {
-            arrType.Add(varFt);
+            arrType.Add(noteType);
             float angles = r.Next(1, 180);
             Vector3 vector = new Vector3(0, angles, 0f);
             prefabInstance.transform.eulerAngles = vector;
@@ -204,7 +204,7 @@ public class MoneyMode1 : MonoBehaviour
         }
         else
         {
-            arrType.Add(varFt);
+            arrType.Add(noteType);
             float angles = r.Next(1, 180);
             Vector3 vector = new Vector3(0, 0, angles);
             prefabInstance.transform.eulerAngles = vector;

@@ -86,16 +86,16 @@ public class MoneyMode2 : MonoBehaviour
         GameObject prefabInstance;
         if (index == 1)
         {
-            prefabInstance = Instantiate(brick1, container.transform.position, Quaternion.identity) as GameObject;
+            prefabInstance = Instantiate(brick1, container.transform.position, Quaternion.identity);
 
         }
         else if (index == 2)
         {
-            prefabInstance = Instantiate(brick2, container.transform.position, Quaternion.identity) as GameObject;
+            prefabInstance = Instantiate(brick2, container.transform.position, Quaternion.identity);
         }
         else
         {
-            prefabInstance = Instantiate(brick3, container.transform.position, Quaternion.identity) as GameObject;
+            prefabInstance = Instantiate(brick3, container.transform.position, Quaternion.identity);
         }
 
         // Instantiate already placed the note on the MoneyMode2 object; assigning through
@@ -110,76 +110,76 @@ public class MoneyMode2 : MonoBehaviour
         arrBei.Add(new Vector3(1f, 0, 0f));
         // r.Next(1, 6) returns 1 to 5; types 1 to 3 start pitched -90 degrees and later turn
         // forward, types 4 and 5 start at -180 and later turn backward.
-        int varFt = r.Next(1, 6);
+        int noteType = r.Next(1, 6);
         // direction 1 to 219 minus 110 gives a sideways force from -109 to 109 centred on zero; y
         // is -39 to -31 and z is always 0 here.
         int direction = r.Next(1, 220);
         int speed = r.Next(1, 10);
         int size = r.Next(1, 20);
 
-        if (varFt == 1)
+        if (noteType == 1)
         {
-            arrType.Add(varFt);
+            arrType.Add(noteType);
             Vector3 vector = new Vector3(-90, 0, 0f);
             prefabInstance.transform.eulerAngles = vector;
             arrAngles.Add(vector);
 
-            Vector3 force = new Vector3(-(110) + direction, -40 + speed, 0f);
+            Vector3 force = new Vector3(-110 + direction, -40 + speed, 0f);
             arrForce.Add(force);
         }
-        else if (varFt == 2)
+        else if (noteType == 2)
         {
-            arrType.Add(varFt);
+            arrType.Add(noteType);
             float angles = r.Next(1, 180);
             Vector3 vector = new Vector3(-90, angles, 0f);
             prefabInstance.transform.eulerAngles = vector;
             arrAngles.Add(vector);
 
-            Vector3 force = new Vector3((-110) + direction, -40 + speed, 0f);
+            Vector3 force = new Vector3(-110 + direction, -40 + speed, 0f);
             arrForce.Add(force);
         }
-        else if (varFt == 3)
+        else if (noteType == 3)
         {
-            arrType.Add(varFt);
+            arrType.Add(noteType);
             float angles = r.Next(1, 180);
             Vector3 vector = new Vector3(-90, 0, angles);
             prefabInstance.transform.eulerAngles = vector;
             arrAngles.Add(vector);
 
-            Vector3 force = new Vector3(-(110) + direction, -40 + speed, 0f);
+            Vector3 force = new Vector3(-110 + direction, -40 + speed, 0f);
             arrForce.Add(force);
         }
-        else if (varFt == 4)
+        else if (noteType == 4)
         {
-            arrType.Add(varFt);
+            arrType.Add(noteType);
             float angles = r.Next(1, 180);
             Vector3 vector = new Vector3(-180, 0, 0f);
             prefabInstance.transform.eulerAngles = vector;
             arrAngles.Add(vector);
 
-            Vector3 force = new Vector3(-(110) + direction, -40 + speed, 0f);
+            Vector3 force = new Vector3(-110 + direction, -40 + speed, 0f);
             arrForce.Add(force);
         }
-        else if (varFt == 5)
+        else if (noteType == 5)
         {
-            arrType.Add(varFt);
+            arrType.Add(noteType);
             float angles = r.Next(1, 180);
             Vector3 vector = new Vector3(-180, -angles, 0);
             prefabInstance.transform.eulerAngles = vector;
             arrAngles.Add(vector);
 
-            Vector3 force = new Vector3(-(110) + direction, -40 + speed, 0f);
+            Vector3 force = new Vector3(-110 + direction, -40 + speed, 0f);
             arrForce.Add(force);
         }
-        else if (varFt == 6)
+        else if (noteType == 6)
         {
-            arrType.Add(varFt);
+            arrType.Add(noteType);
             float angles = r.Next(1, 180);
             Vector3 vector = new Vector3(-180, 0, -angles);
             prefabInstance.transform.eulerAngles = vector;
             arrAngles.Add(vector);
 
-            Vector3 force = new Vector3((-110) + direction, -40 + speed, 0f);
+            Vector3 force = new Vector3(-110 + direction, -40 + speed, 0f);
             arrForce.Add(force);
         }
     }

@@ -70,26 +70,26 @@ public class MoneyMode3 : MonoBehaviour
             {
                 for (int i = 0; i < 6; i++)
                 {
-                    GameObject mayBreak = (GameObject)Instantiate(brick1m);
-                    mayBreak.transform.parent = transform.parent;//设置父物体
-                    mayBreak.transform.localPosition = transform.position;//设置位置
-                    mayBreak.transform.position = transform.position;
+                    GameObject note = Instantiate(brick1m);
+                    note.transform.parent = transform.parent;//设置父物体
+                    note.transform.localPosition = transform.position;//设置位置
+                    note.transform.position = transform.position;
                     float x = transform.localPosition.x;
                     // Each note starts 0.10 to 0.49 units above this object's local position,
                     // spreading the burst vertically.
                     float y = transform.localPosition.y + (r.Next(10, 50) / 100f);
                     float z = transform.localPosition.z;
-                    mayBreak.transform.localPosition = new Vector3(x, y, z);//设置位置
+                    note.transform.localPosition = new Vector3(x, y, z);//设置位置
 
                     Vector3 initEuler = new Vector3(0, 0, r.Next(80, 100));
-                    mayBreak.transform.eulerAngles = new Vector3(initEuler.x, initEuler.y, initEuler.z);
-                    mayBreak.transform.localScale = new Vector3(10, 10, 10);
+                    note.transform.eulerAngles = new Vector3(initEuler.x, initEuler.y, initEuler.z);
+                    note.transform.localScale = new Vector3(10, 10, 10);
 
 
-                    Rigidbody rigbody = mayBreak.GetComponent<Rigidbody>();
+                    Rigidbody rigbody = note.GetComponent<Rigidbody>();
                     if (rigbody == null)
                     {
-                        rigbody = mayBreak.AddComponent<Rigidbody>();
+                        rigbody = note.AddComponent<Rigidbody>();
                     }
                     // 添加一个向上的力
                     int sd = r.Next(1, 150);
@@ -106,7 +106,7 @@ public class MoneyMode3 : MonoBehaviour
                         rigbody.AddForce(sd, 300, 0);
                     }
 
-                    arrMoney.Add(mayBreak);
+                    arrMoney.Add(note);
 
                     // Invoke calls by method name, so renaming removeObj means changing this
                     // string; one call is queued per note.
@@ -121,24 +121,24 @@ public class MoneyMode3 : MonoBehaviour
 
         for (int i = 0; i < arrUpMoney.Count; i++)
         {
-            GameObject lf = (GameObject)arrUpMoney[i];
-            if (lf != null)
+            GameObject note = (GameObject)arrUpMoney[i];
+            if (note != null)
             {
                 int index = (int)arrDirectionMoney[i];
                 if (index == 1)
                 {
-                    Vector3 euler = lf.transform.eulerAngles;
-                    lf.transform.eulerAngles = new Vector3(euler.x + 3f, euler.y, euler.z);
-                    Rigidbody rig = lf.GetComponent<Rigidbody>();
+                    Vector3 euler = note.transform.eulerAngles;
+                    note.transform.eulerAngles = new Vector3(euler.x + 3f, euler.y, euler.z);
+                    Rigidbody rig = note.GetComponent<Rigidbody>();
                     // Drifting notes pitch 3 degrees per frame and are pushed sideways by 7.5 and
                     // down by 20.1 every frame.
                     rig.AddForce(-7.5f, -20.1f, 0);
                 }
                 else
                 {
-                    Vector3 euler = lf.transform.eulerAngles;
-                    lf.transform.eulerAngles = new Vector3(euler.x + 3f, euler.y, euler.z);
-                    Rigidbody rig = lf.GetComponent<Rigidbody>();
+                    Vector3 euler = note.transform.eulerAngles;
+                    note.transform.eulerAngles = new Vector3(euler.x + 3f, euler.y, euler.z);
+                    Rigidbody rig = note.GetComponent<Rigidbody>();
                     rig.AddForce(7.5f, -20.1f, 0);
                 }
             }
@@ -151,8 +151,8 @@ public class MoneyMode3 : MonoBehaviour
         if (arrMoney.Count > 0)
         {
 
-            GameObject bullet1 = (GameObject)arrMoney[0];
-            if (bullet1 != null)
+            GameObject note = (GameObject)arrMoney[0];
+            if (note != null)
             {
 
                 arrMoney.RemoveAt(0);
@@ -161,25 +161,25 @@ public class MoneyMode3 : MonoBehaviour
                 int index = r.Next(1, 4);
                 if (index == 1)
                 {
-                    arrUpMoney.Add(bullet1);
+                    arrUpMoney.Add(note);
                     int direction = r.Next(1, 3);
                     arrDirectionMoney.Add(direction);
                     if (direction == 1)
                     {
                         Vector3 euler = new Vector3(r.Next(10, 30), -40, 90);
-                        bullet1.transform.eulerAngles = euler;
+                        note.transform.eulerAngles = euler;
                     }
                     else
                     {
                         Vector3 euler = new Vector3(r.Next(10, 30), 120, 90);
-                        bullet1.transform.eulerAngles = euler;
+                        note.transform.eulerAngles = euler;
 
                     }
                     Invoke("removeObj1", 0.5f);
                 }
                 else
                 {
-                    Destroy(bullet1);
+                    Destroy(note);
                 }
 
             }
@@ -192,10 +192,10 @@ public class MoneyMode3 : MonoBehaviour
     {
         if (arrUpMoney.Count > 0)
         {
-            GameObject bullet1 = (GameObject)arrUpMoney[0];
-            if (bullet1 != null)
+            GameObject note = (GameObject)arrUpMoney[0];
+            if (note != null)
             {
-                Destroy(bullet1);
+                Destroy(note);
                 // The direction entry is removed with its note so the two lists stay aligned.
                 arrDirectionMoney.RemoveAt(0);
                 arrUpMoney.RemoveAt(0);

@@ -41,20 +41,20 @@ public class Off_LineLayer : MonoBehaviour
         Debug.Log("timestamp:"+timestamp);
         get.gameObject.SetActive(false);
         introduction.text = "YOU'VE EARNED " + ToolTest.HumanReadableFilesize(_moneyCount * _Times);
-        moneyCount.text = "" + ToolTest.HumanReadableFilesize(_moneyCount * _Times);
+        moneyCount.text = ToolTest.HumanReadableFilesize(_moneyCount * _Times);
         Invoke("ShowGet", 4);
     }
     void ShowGet()
     {
         get.gameObject.SetActive(true);
         introduction.text = "YOU'VE EARNED " + ToolTest.HumanReadableFilesize(_moneyCount * _Times);
-        moneyCount.text = ""+ ToolTest.HumanReadableFilesize(_moneyCount * _Times);
+        moneyCount.text = ToolTest.HumanReadableFilesize(_moneyCount * _Times);
     }
     void GetMoney(int doubleCount)
     {
         touch.load.maxValue += _moneyCount * _Times * doubleCount;
         touch.load.saveData("maxValue", (float)touch.load.maxValue);
-        touch.maxLabel.text = "" + ToolTest.HumanReadableFilesize(touch.load.maxValue);
+        touch.maxLabel.text = ToolTest.HumanReadableFilesize(touch.load.maxValue);
         touch.UseOffLine();
         CloseNode();
     }

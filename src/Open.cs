@@ -49,12 +49,12 @@ public class Open : MonoBehaviour
     {
         if (chaObject != null)
         {
-            Vector3 temp = chaObject.transform.eulerAngles;
-            if (temp.z >= 360)
-                temp.z = 0;
+            Vector3 angles = chaObject.transform.eulerAngles;
+            if (angles.z >= 360)
+                angles.z = 0;
             // One degree per frame, so the turning speed follows the frame rate.
-            temp.z++;
-            chaObject.transform.eulerAngles = temp;
+            angles.z++;
+            chaObject.transform.eulerAngles = angles;
         }
     }
 }

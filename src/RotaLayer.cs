@@ -260,7 +260,7 @@ public class RotaLayer : MonoBehaviour
             chestGame3.GetComponent<ChestView1Layer>().setItem(103, 3000, action);
             touch.load.maxValue += 3000;
             touch.load.saveData("maxValue", (float)touch.load.maxValue);
-            touch.maxLabel.text = ToolTest.HumanReadableFilesize(touch.load.maxValue).ToString();
+            touch.maxLabel.text = ToolTest.HumanReadableFilesize(touch.load.maxValue);
         }
         else if (angleZ < 90)
         {

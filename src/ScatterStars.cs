@@ -25,26 +25,25 @@ public class ScatterStars : MonoBehaviour
             go.transform.parent = transform.parent;
             pos = new Vector3 (0, 0, 180);
             go.transform.eulerAngles = new Vector3(pos.x, pos.y, pos.z);
-            Rigidbody go_mass = go.GetComponent<Rigidbody>();
-            if (go_mass != null)
+            Rigidbody body = go.GetComponent<Rigidbody>();
+            if (body != null)
             {
                 // With direction 2 the sideways force points left (-70 to -289), and any other
                 // value pushes right. The vertical force is always downward, from 1 to 389,
                 // because Next excludes its upper bound.
                 if (direction == 2)
                 {
-                    go_mass.AddForce(-r.Next(70, 290), -r.Next(1, 390), 0);
+                    body.AddForce(-r.Next(70, 290), -r.Next(1, 390), 0);
                 }
                 else
                 {
-                    go_mass.AddForce(r.Next(70, 290), -r.Next(1, 390), 0);
+                    body.AddForce(r.Next(70, 290), -r.Next(1, 390), 0);
                 }
             }
             // Sizes run from 0.10 to 0.29; for example, ran = 17 gives a 0.17 by 0.17 star.
             int ran = r.Next(10, 30);
-            float rans = ran / 100.0f;
-            Vector3 vs = new Vector3(rans, rans, 0.01f);
-            go.transform.localScale = new Vector3(vs.x, vs.y, 0.01f);
+            float size = ran / 100.0f;
+            go.transform.localScale = new Vector3(size, size, 0.01f);
         }
     }
     public int direction = 0;

@@ -32,8 +32,8 @@ public class ShanLayer : MonoBehaviour {
 	{
 		for (int i = 0; i < starList.Length; i++)
 		{
-			int temp=touch.random.Next (0, 100);
-			if (temp > 50) {
+			int roll=touch.random.Next (0, 100);
+			if (roll > 50) {
 				starList [i].gameObject.SetActive (true);
 			} else {
 				starList [i].gameObject.SetActive (false);

@@ -81,17 +81,17 @@ public class ShopLayer : MonoBehaviour {
 		touch.TextFileRead.LoadFileByStreamingAssets ("Shop.json", FileType.String, e => {
 			GameStatusShop serverBack= touch.loadJsonShow.LoadJsonFromFileShop(e as string);
 			introduce = serverBack.Shop [Type].introduce;
-			string[] valueT= System.Text.RegularExpressions.Regex.Split(serverBack.Shop [Type].price,"_");
-			moneyCount = int.Parse(valueT [0]);
-			moneyType = int.Parse(valueT [1]);
+			string[] priceParts= System.Text.RegularExpressions.Regex.Split(serverBack.Shop [Type].price,"_");
+			moneyCount = int.Parse(priceParts [0]);
+			moneyType = int.Parse(priceParts [1]);
 			if (moneyType.Equals (101)) {
 				gold.sprite = currGold [1];
 			} else {
 				gold.gameObject.SetActive (false);
 			}
-			string[] PorosO= System.Text.RegularExpressions.Regex.Split(serverBack.Shop [Type].poros,"_");
-			propsType = int.Parse(PorosO [1]);
-			propsCount = int.Parse(PorosO [0]);
+			string[] porosParts= System.Text.RegularExpressions.Regex.Split(serverBack.Shop [Type].poros,"_");
+			propsType = int.Parse(porosParts [1]);
+			propsCount = int.Parse(porosParts [0]);
 			_head.sprite = headList [Type];
 			DataRefresh ();
 			
@@ -106,9 +106,9 @@ public class ShopLayer : MonoBehaviour {
 				touch.load.jewelCount-=moneyCount;
 				touch.load.saveDataInt ("jewelCount", touch.load.jewelCount);
 				touch.JewelRefresh ();
-				BuyScu();
+				BuySuc();
 			}else if(moneyType.Equals(102)){
-				BuyScu();
+				BuySuc();
 			}
 		});
 		isShow = true;
@@ -116,7 +116,7 @@ public class ShopLayer : MonoBehaviour {
 	/// <summary>
 	/// 商店购买成功
 	/// </summary>
-	void BuyScu()
+	void BuySuc()
 	{
 		//点击商店购买 里面购买成功
 		js002.logEvent("shop_"+Type);
@@ -133,7 +133,7 @@ public class ShopLayer : MonoBehaviour {
 			if (touch.load.maxValue <= 0) {
 				touch.maxLabel.text="0";
 			}else{
-				touch.maxLabel.text = ToolTest.HumanReadableFilesize (touch.load.maxValue) + "";
+				touch.maxLabel.text = ToolTest.HumanReadableFilesize (touch.load.maxValue);
 			}
 		}
 		// 绿点

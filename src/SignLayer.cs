@@ -109,7 +109,7 @@ public class SignLayer : MonoBehaviour {
         money = GetData(2);
         jewel =(int) GetData(3);
 
-        moneyText.text = ToolTest.HumanReadableFilesize(money)+"";
+        moneyText.text = ToolTest.HumanReadableFilesize(money);
         jewelText.text = "" + jewel;
 
         FileManager manager = gameObject.AddComponent<FileManager>();
@@ -256,7 +256,7 @@ public class SignLayer : MonoBehaviour {
                 touch.maxLabel.text = "0";
             }
             else { 
-            touch.maxLabel.text = ToolTest.HumanReadableFilesize(touch.load.maxValue)+"";
+            touch.maxLabel.text = ToolTest.HumanReadableFilesize(touch.load.maxValue);
             }
         }
         else if (pType.Equals(104))

@@ -15,9 +15,7 @@ public class LoadResourcesMgr : MonoSingleton<LoadResourcesMgr>
     public T LoadObject<T>(object enumName) where T : UnityEngine.Object
     {
 
-        string path = string.Empty;
-        path = "prebat/" + enumName.ToString();
-        return Resources.Load<T>(path);
+        return Resources.Load<T>("prebat/" + enumName.ToString());
     }
 }
 

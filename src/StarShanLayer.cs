@@ -22,11 +22,11 @@ public class StarShanLayer : MonoBehaviour {
 			state = true;
 		}
 		if (state) {
-			int hahah=touch.random.Next (1,10);
-			js+=hahah/200f;
+			int step=touch.random.Next (1,10);
+			js+=step/200f;
 		}else {
-			int hahah=touch.random.Next (3,8);
-			js-=hahah/100f;
+			int step=touch.random.Next (3,8);
+			js-=step/100f;
 		}
 		gameObject.transform.localScale = new Vector3 (js, js, 1);
 	}

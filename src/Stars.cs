@@ -13,10 +13,10 @@ public class Stars : MonoBehaviour {
 
     void OnCollisionEnter(Collision collision) {
         js++;
-        Rigidbody _rd = gameObject.transform.GetComponent<Rigidbody>();
-        if (_rd != null)
+        Rigidbody body = gameObject.transform.GetComponent<Rigidbody>();
+        if (body != null)
         {
-            _rd.AddForce(-r.Next(10, 30), -r.Next(5, 10), 0f);
+            body.AddForce(-r.Next(10, 30), -r.Next(5, 10), 0f);
             if (js == 1)
             {
                 this.Invoke("LaunchProjectile", 2);

@@ -1825,7 +1825,7 @@ public class TouchTest : MonoBehaviour {
             }
             else
             {
-                maxLabel.text = ToolTest.HumanReadableFilesize(load.maxValue).ToString();
+                maxLabel.text = ToolTest.HumanReadableFilesize(load.maxValue);
             }
         }
         else if (itemId.Equals(104))

@@ -43,8 +43,8 @@ public class js001 : MonoBehaviour
 	{
 		Debug.LogError("js001::exitGame");
 
-		TimeSpan startTime = DateTime.UtcNow - new DateTime(1970, 1, 1); ;
-		int timeStamp = (int)startTime.TotalSeconds;
+		TimeSpan sinceEpoch = DateTime.UtcNow - new DateTime(1970, 1, 1);
+		int timeStamp = (int)sinceEpoch.TotalSeconds;
 		PlayerPrefs.SetInt("Quit", timeStamp);
 
 		#if UNITY_STANDALONE_OSX || UNITY_STANDALONE_WIN || UNITY_IOS || UNITY_ANDROID

@@ -22,11 +22,11 @@ public class musicLayer : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Color temp =  bg.transform.GetComponent<SpriteRenderer>().color;
-        if (temp.a <= 1.8f)
+        Color color =  bg.transform.GetComponent<SpriteRenderer>().color;
+        if (color.a <= 1.8f)
         {
-            temp.a -= 0.02f;
+            color.a -= 0.02f;
         }
-        bg.transform.GetComponent<SpriteRenderer>().color = temp;
+        bg.transform.GetComponent<SpriteRenderer>().color = color;
     }
 }

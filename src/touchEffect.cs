@@ -23,8 +23,8 @@ public class touchEffect : MonoBehaviour {
 	void Update () {
 		jsTime += Time.deltaTime;
 		if (transform != null) {
-			Vector3 vector2= transform.localScale;
-			transform.localScale = new Vector3(vector2.x+0.05f,vector2.y+0.05f,1);
+			Vector3 scale= transform.localScale;
+			transform.localScale = new Vector3(scale.x+0.05f,scale.y+0.05f,1);
 			if (transform.name!= "touchEffect") {
 				Color col= transform.GetComponent <UnityEngine.UI.Image> ().color;
 				transform.GetComponent <UnityEngine.UI.Image> ().color = new Color (col.r, col.g, col.b, col.a-0.1f);
